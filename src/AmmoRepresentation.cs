@@ -1,4 +1,3 @@
-using MercenaryWallet.CoreCode;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -113,9 +113,8 @@ public class AttackExecuter : MonoBehaviour {
 			accuracy /= 2;
 		}
 
-		// The int overload returns only -1 or 0, so the aim shifts diagonally down-left or not at
-		// all. The offset is at most 1 unit when accuracy is 0.
-		var dir = Random.Range(-1, 1);
+		// The float overload strays to either side. The offset is at most 1 unit when accuracy is 0.
+		var dir = Random.Range(-1f, 1f);
         var norm = (100 - accuracy) / 100f;
 
         targetPosition.x += norm * dir;

@@ -5,9 +5,9 @@ public class GameHighscore
 {
 	public static void SaveHighscore()
 	{
-		// Overwrites the stored value with this session's points even when it is lower than the
-		// saved highscore.
-		SaveFactory.CryptedSaveFile.SetLong("highscore", GameSessionStatsFactory.Instance.Points);
+		// Keeps the stored value when this session's points are lower than the saved highscore.
+		if (GameSessionStatsFactory.Instance.Points > LoadHighscore())
+			SaveFactory.CryptedSaveFile.SetLong("highscore", GameSessionStatsFactory.Instance.Points);
 		SaveFactory.SaveFile.Save();
 	}
 

@@ -3,8 +3,7 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Heals every character in the circle each tick until the object is destroyed; duration is never
-/// read here.
+/// Heals every character in the circle each tick, healPerSecond per second, for duration seconds.
 /// </summary>
 public class GroupHeal : MonoBehaviour {
     private const float interval = 0.1f;
@@ -30,13 +29,12 @@ public class GroupHeal : MonoBehaviour {
     }
 
     private IEnumerator healRoutine() {
-        while (true) {
+        for (float elapsed = 0; elapsed < duration; elapsed += interval) {
             var healImp = charactersInArea();
             foreach (var c in healImp)
             {
-                // healPerSecond is added every 0.1 s tick, so 50 gives about 500 health per
-                // second.
-                c.Character.Stats.CurrentHealth += healPerSecond;
+                // A 0.1 s tick adds a tenth of healPerSecond.
+                c.Character.Stats.CurrentHealth += healPerSecond * interval;
                 // Clamped after adding, so a character never ends a tick above max health.
                 if (c.Character.Stats.CurrentHealth >= c.Character.Stats.MaxHealth){
                     c.Character.Stats.CurrentHealth = c.Character.Stats.MaxHealth;

@@ -13,6 +13,8 @@ public sealed class RAGameManager : MonoBehaviour
 	private float roundLengthInSeconds = 90;
 	private float waveStartTime;
 	private readonly WaveEndCleanup _waveEndCleanup = new WaveEndCleanup();
+	[SerializeField]
+	private TimedPanel nextWavePanel;
 
 	public WaveInfo WaveInfo { get; set; }
 
@@ -81,6 +83,7 @@ public sealed class RAGameManager : MonoBehaviour
 
 		MaxWaveReachedInformation.SetMaxReachedWaveNum(WaveInfo.WaveNumber);
 		if (WaveWon != null) WaveWon(WaveInfo.WaveNumber);
+		nextWavePanel.Show();
 	}
 
 	public void GameOver()

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class RemainingUsesText : MonoBehaviour
 {
     [SerializeField]
-    private UsableCategory category;
+    private PersistentSingleUsableTokens category;
 
     private bool registeredEvent;
 

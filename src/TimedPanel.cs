@@ -29,4 +29,13 @@ public class TimedPanel : MonoBehaviour {
         }
         return false;
     }
+
+    /// <summary>
+    /// Runs while shown: once the countdown is over the panel goes and the next wave starts.
+    /// </summary>
+    private void Update() {
+        if (!handleEvaluationTime()) return;
+        Hide();
+        RAGameManager.FindInstance().StartNextWave();
+    }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public sealed class TokenBundle : MonoBehaviour {
-    [SerializeField] private UsableCategory category;
+    [SerializeField] private PersistentSingleUsableTokens category;
     [SerializeField] private int numberOfTokens;
 
     /// <summary>

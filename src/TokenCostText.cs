@@ -1,5 +1,4 @@
 using System.Collections;
-using GameBalance;
 using Sirenix.OdinInspector;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using ZENRIVAN.Games.RA.Game.TokenSystem.Persistent;
-
 [CreateAssetMenu(menuName = "RA/Reward Types/Token Reward")]
 public class TokenRewardType : AbstractRewardType
 {

@@ -1,4 +1,3 @@
-using ZENRIVAN.Games.RA.Game.TokenSystem.Persistent;
 using UnityEngine;
 
 [CreateAssetMenu(menuName = "RA/Tokens/Single Usable Token Tier")]

@@ -89,7 +89,7 @@ namespace ZENRIVAN.Games.RA.Game.CrateSystem {
             StartOpenTime -= (long)(seconds * TimeSpan.TicksPerSecond);
         }
 
-        public RewardSystem.RewardBundle Open() {
+        public RewardBundle Open() {
             // Opening is one-shot: later calls return null and draw nothing.
             if (WasOpened) return null;
             var bundle = CrateType.DrawBundle(CustomPayload);

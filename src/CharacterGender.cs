@@ -1,0 +1,4 @@
+public enum CharacterGender {
+    MALE,
+    FEMALE
+}

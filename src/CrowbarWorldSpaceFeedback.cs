@@ -1,0 +1,2 @@
+public class CrowbarWorldSpaceFeedback : AbstractWorldSpaceFeedback<CrowbarWorldSpaceFeedback> {
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// An amount of one currency that can be added to and reports its changes.
+/// </summary>
+public interface IBalance {
+    float Amount { get; }
+
+    event System.Action<float> BalanceChanged;
+
+    void AddAmount(float amount);
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Something in the world a character can go for.
+/// </summary>
+public interface ICharacterTarget {
+    Vector3 Position { get; }
+}

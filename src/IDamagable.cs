@@ -1,0 +1,3 @@
+public interface IDamagable {
+    void DealDamage(int damage, IDamageDealer damageDealer);
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Whatever hurt something: a character, a zombie, a nuke or an airstrike.
+/// </summary>
+public interface IDamageDealer {
+    string Name { get; }
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public interface IEnemy : IDamagable {
+    Vector3 Position { get; }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds scrap and parts and returns what was actually added.
+/// </summary>
+public interface IGameBalanceAdder {
+    GameBalance.GameEconomyAmount AddAmount(GameBalance.GameEconomyAmount amount);
+}

@@ -1,0 +1,3 @@
+public interface IPointsAdder {
+    void AddPoints(long points);
+}

@@ -1,0 +1,10 @@
+namespace SYMETRO.Social.Archivements
+{
+    /// <summary>
+    /// Unlocks an achievement, or reports its progress, on the active social platform.
+    /// </summary>
+    public interface IArchivementUnlocker
+    {
+        void UnlockArchivement(string identifier, float progress = 1);
+    }
+}

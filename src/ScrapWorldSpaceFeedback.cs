@@ -1,0 +1,2 @@
+public class ScrapWorldSpaceFeedback : AbstractWorldSpaceFeedback<ScrapWorldSpaceFeedback> {
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Asset data for one utility type, such as the medkit.
+/// </summary>
+[CreateAssetMenu(fileName = "Utility", menuName = "Equipment/Utility", order = 2)]
+public class UtilityItem : ScriptableObject {
+
+    [SerializeField] private Sprite icon;
+    [SerializeField] private int healAmount;
+
+    public Sprite Icon {
+        get { return this.icon; }
+    }
+
+    public int HealAmount {
+        get { return this.healAmount; }
+    }
+}

@@ -1,0 +1,34 @@
+// Stand-in for Unity's Rigidbody2D, Collision2D and RaycastHit2D (engine not available here). A body
+// has no gravity, mass or collision response: each fixed step Physics2D moves it by its velocity.
+namespace UnityEngine
+{
+    public sealed class Rigidbody2D : Component
+    {
+        public Vector2 velocity;
+        public Vector2 position => transform.position;
+    }
+
+    public class Collision2D
+    {
+        /// <summary>The other object's collider.</summary>
+        public Collider2D collider { get; internal set; }
+        /// <summary>This object's collider.</summary>
+        public Collider2D otherCollider { get; internal set; }
+        public Rigidbody2D rigidbody => collider.attachedRigidbody;
+        public GameObject gameObject => collider.gameObject;
+        public Transform transform => collider.transform;
+        public Vector2 relativeVelocity { get; internal set; }
+    }
+
+    public struct RaycastHit2D
+    {
+        public Collider2D collider { get; internal set; }
+        public Vector2 point { get; internal set; }
+        public Vector2 normal { get; internal set; }
+        public float distance { get; internal set; }
+        public Transform transform => collider != null ? collider.transform : null;
+        public Rigidbody2D rigidbody => collider != null ? collider.attachedRigidbody : null;
+
+        public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
+    }
+}
