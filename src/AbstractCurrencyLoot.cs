@@ -15,11 +15,11 @@ public abstract class AbstractCurrencyLoot : MonoBehaviour, ICharacterTarget {
         }
     }
     private bool wasLootet;
-    public void Loot() {
+    public bool Loot() {
         // Guards against a second pickup during the shrink animation, so currency and points are
-        // granted only once.
+        // granted only once; false tells the caller the item was looted before.
         if (wasLootet) {
-            return;
+            return false;
         }
         wasLootet = true;
         lootImpl();
@@ -27,6 +27,7 @@ public abstract class AbstractCurrencyLoot : MonoBehaviour, ICharacterTarget {
         // Points go through the prestige multiplicator after the subclass has granted its
         // currency.
         prestigeMultiplicator.AddPoints(pointsReward);
+        return true;
     }
 
     protected abstract void lootImpl();

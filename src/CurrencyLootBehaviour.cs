@@ -32,9 +32,9 @@ public class CurrencyLootBehaviour : AbstractTargetHandler<AbstractCurrencyLoot>
         var reachedItem = distance < 0.2f;
         if (!reachedItem) return;
 
-        target.Loot();
-        // Only scrap counts toward the found-scrap total; parts and crates do not.
-        if (target is ScrapItem) _currencyLooter.ScrapLooted();
+        // Only scrap counts toward the found-scrap total; parts and crates do not. An item another
+        // survivor looted in this frame is not counted again.
+        if (target.Loot() && target is ScrapItem) _currencyLooter.ScrapLooted();
         Destroy(target.gameObject);
     }
 

@@ -25,9 +25,7 @@ public class CurrencyLooter : MonoBehaviour, IScrapLootStats {
         var lootElement = LootAtPosition(clickedPosition);
         if (lootElement == null) return;
         // The clicked item is looted without being destroyed here.
-        lootElement.Loot();
-
-        if (lootElement is ScrapItem) ScrapLooted();
+        if (lootElement.Loot() && lootElement is ScrapItem) ScrapLooted();
     }
 
     public void ScrapLooted() {

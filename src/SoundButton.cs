@@ -12,6 +12,7 @@ public class SoundButton : MonoBehaviour
 		{
 			// Any stored value other than 1 counts as off.
 			soundEnabled = PlayerPrefs.GetInt("soundEnabled") == 1;
+			AudioListener.pause = !soundEnabled;
 		}
 
 		textField = GetComponentInChildren<Text>();

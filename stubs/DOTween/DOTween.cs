@@ -116,7 +116,10 @@ namespace DG.Tweening
             {
                 if (t.killed || t.nested) { tweens.Remove(t); continue; }
                 if (t.TargetDestroyed) { t.killed = true; tweens.Remove(t); continue; }
-                if (t.Advance(dt) < 0) continue;
+                float left;
+                // Safe mode: a tween whose target or property cannot be reached (e.g. a null target) is killed.
+                try { left = t.Advance(dt); } catch (NullReferenceException) { t.killed = true; tweens.Remove(t); continue; }
+                if (left < 0) continue;
                 tweens.Remove(t);
                 if (t.killed) continue;
                 t.killed = true;

@@ -33,7 +33,6 @@ namespace Facepunch.Steamworks
         public bool IsValid { get; private set; }
         public ulong SteamId { get; }
         public string Username { get; }
-        public uint AppId { get; }
         public ServerList ServerList { get; }
         public Friends Friends { get; } = new Friends();
         public Inventory Inventory { get; } = new Inventory();
@@ -41,7 +40,6 @@ namespace Facepunch.Steamworks
 
         public Client(uint appId)
         {
-            AppId = appId;
             IsValid = Config.Platform != null;
             Username = Environment.UserName;
             uint hash = 2166136261;
@@ -196,7 +194,6 @@ namespace Facepunch.Steamworks
 
     public class SteamFriend
     {
-        public ulong Id;
         public string Name;
         public bool IsOnline;
     }
@@ -209,9 +206,9 @@ namespace Facepunch.Steamworks
 
     public class Inventory
     {
-        public class Definition { public int Id; public string Name; }
+        public class Definition { }
 
-        public class Item { public ulong Id; public Definition Definition; }
+        public class Item { }
 
         public Definition[] Definitions { get; } = new Definition[0];
         public Item[] Items { get; } = new Item[0];

@@ -24,9 +24,9 @@ namespace Pathfinding
     }
 
     /// <summary>
-    /// Searches a path every repathRate seconds (and on SearchPath): raises onSearchPath, and the path,
-    /// ready on the next frame, ends at the walkable point nearest the destination. Each frame it moves
-    /// there at maxSpeed (in x/y, keeping its z) unless stopped.
+    /// Searches a path every repathRate seconds (and on SearchPath): raises onSearchPath, and the path is
+    /// ready on the next frame. The world is open, so with a path it goes straight to the walkable point
+    /// nearest its destination: each frame at maxSpeed (in x/y, keeping its z) unless stopped.
     /// </summary>
     public class AIPath : MonoBehaviour, IAstarAI
     {
@@ -46,7 +46,6 @@ namespace Pathfinding
         float IAstarAI.maxSpeed { get => maxSpeed; set => maxSpeed = value; }
 
         bool hasPath;
-        Vector3 pathEnd, searchedEnd;
         int searchFrame;
         float lastRepath = float.NegativeInfinity;
 
@@ -54,9 +53,6 @@ namespace Pathfinding
         {
             lastRepath = Time.time;
             onSearchPath?.Invoke();
-            if (float.IsInfinity(destination.x) || float.IsInfinity(destination.y))
-                return;
-            searchedEnd = AstarPath.active.GetNearest(destination).position;
             searchFrame = Time.frameCount;
             pathPending = true;
         }
@@ -69,12 +65,12 @@ namespace Pathfinding
             {
                 pathPending = false;
                 hasPath = true;
-                pathEnd = searchedEnd;
             }
-            if (!hasPath)
+            if (!hasPath || float.IsInfinity(destination.x) || float.IsInfinity(destination.y))
                 return;
             var p = transform.position;
-            var end = new Vector3(pathEnd.x, pathEnd.y, p.z);
+            var nearest = AstarPath.active.GetNearest(destination).position;
+            var end = new Vector3(nearest.x, nearest.y, p.z);
             if (canMove && !isStopped)
                 transform.position = p = Vector3.MoveTowards(p, end, maxSpeed * Time.deltaTime);
             reachedEndOfPath = !pathPending && Vector3.Distance(p, end) <= endReachedDistance;

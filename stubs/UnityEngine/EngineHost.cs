@@ -66,6 +66,7 @@ namespace UnityEngine
             Time.deltaTime = Time.unscaledDeltaTime = 0;
             Time.frameCount = 0;
             Time.timeScale = 1;
+            AudioListener.pause = false;
             Time.fixedDeltaTime = 0.02f;
             mouseDown.Clear();
             keysDown.Clear();

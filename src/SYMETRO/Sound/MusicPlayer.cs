@@ -181,6 +181,8 @@ namespace SYMETRO.Sound
                 // With 3 clips, index 2 wraps back to 0.
                 if (currentPlaylistIndex > currentPlaylist.Count - 1)
                     currentPlaylistIndex = 0;
+
+                PlayCurrentSong();
             }
         }
 

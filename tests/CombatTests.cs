@@ -1,0 +1,159 @@
+using System;
+using System.Reflection;
+using Pathfinding;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class CombatTests : EngineTest
+{
+    static FieldInfo F(object o, string field)
+    {
+        var t = o.GetType();
+        while (t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null) t = t.BaseType;
+        return t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+    }
+
+    static void Set(object o, string field, object value) => F(o, field).SetValue(o, value);
+
+    static void Load(Action build)
+    {
+        EngineHost.RegisterScene("combat", () => { new GameObject("prestige").AddComponent<PrestigeManager>(); build(); });
+        SceneManager.LoadScene("combat");
+    }
+
+    static T Child<T>(Component parent) where T : Component
+    {
+        var go = new GameObject(typeof(T).Name);
+        go.transform.SetParent(parent.transform);
+        return go.AddComponent<T>();
+    }
+
+    static GameObject BulletPrefab<T>() where T : AbstractBullet
+    {
+        var prefab = EngineHost.CreatePrefab(typeof(T).Name);
+        prefab.AddComponent<Rigidbody2D>();
+        prefab.AddComponent<CircleCollider2D>().radius = 0.1f;
+        prefab.AddComponent<T>();
+        return prefab;
+    }
+
+    static WeaponItem Weapon(float range, int damage, int clip, GameObject bullet = null)
+    {
+        var w = ScriptableObject.CreateInstance<WeaponItem>();
+        Set(w, "range", range); Set(w, "damage", damage); Set(w, "accuracy", 100); Set(w, "ammoInClip", clip);
+        Set(w, "bulletPrefab", bullet); Set(w, "bulletSpeed", 10f); Set(w, "bulletLifeTime", 2f);
+        Set(w, "weaponIcon", Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero));
+        return w;
+    }
+
+    static CharacterBehaviour Survivor(WeaponItem weapon, ArmorItem armour = null)
+    {
+        var go = new GameObject("survivor");
+        go.AddComponent<AIPath>(); go.AddComponent<CircleCollider2D>(); go.AddComponent<AudioSource>();
+        var survivor = go.AddComponent<CharacterBehaviour>();
+        Set(survivor, "startWeapon", weapon);
+        survivor.AssignCharacter(new Character(new CharacterIdentity { FirstName = "Ann" }, new CharacterStats(100, 100, 5, 5, 5, 0)));
+        if (armour != null) new ArmorInstance { ArmorType = armour }.Equip(survivor);
+        go.AddComponent<AttackExecuter>(); go.AddComponent<EnemyAttackBehaviour>();
+        return survivor;
+    }
+
+    static StupidEnemy Zombie(float x, int health, float speed = 1, int layer = 0)
+    {
+        var go = new GameObject("zombie") { layer = layer };
+        go.transform.position = new Vector3(x, 0, 0);
+        go.AddComponent<AIPath>().maxSpeed = speed;
+        go.AddComponent<CircleCollider2D>();
+        var zombie = go.AddComponent<StupidEnemy>();
+        Set(zombie, "health", health);
+        return zombie;
+    }
+
+    /// <summary>A survivor shoots the zombie in reach dead, leaves the one out of reach, and the ammo bar and weapon sprite follow.</summary>
+    [Fact]
+    public void SurvivorsShootZombiesInReachDead()
+    {
+        CharacterBehaviour survivor = null; StupidEnemy near = null, far = null; Image fill = null, bar = null; SpriteRenderer sprite = null; WeaponItem pistol = null;
+        Load(() => {
+            survivor = Survivor(pistol = Weapon(4, 50, 3, BulletPrefab<Bullet>()));
+            var ammo = survivor.gameObject.AddComponent<AmmoRepresentation>();
+            Set(ammo, "ammoFill", fill = Child<Image>(survivor)); Set(ammo, "ammoImage", bar = Child<Image>(survivor));
+            Set(survivor.gameObject.AddComponent<InventoryIngameRepresentation>(), "weaponRenderer", sprite = Child<SpriteRenderer>(survivor));
+            bar.gameObject.SetActive(false);
+            near = Zombie(3, 100);
+            far = Zombie(-10, 100, 0);
+        });
+        EngineHost.Run(1.5f);
+
+        Assert.True(near == null && far != null);
+        Assert.Equal(1, GameSessionStatsFactory.Instance.Kills);
+        var weapon = survivor.Character.Stats.WeaponItemSlot;
+        Assert.InRange(weapon.CurrentAmmoInClip, 1, 2);
+        Assert.Equal(weapon.CurrentAmmoInClip / 3f, fill.fillAmount);
+        Assert.True(bar.gameObject.activeSelf);
+        Assert.Same(pistol.WeaponIcon, sprite.sprite);
+        Assert.Equal(100, survivor.Character.Stats.CurrentHealth);
+    }
+
+    /// <summary>A zombie's hits are soaked by armour until its block is used up, then wound and kill the survivor, who strikes back in melee.</summary>
+    [Fact]
+    public void ZombiesWoundThroughArmourAndKillSurvivorsWhoStrikeBack()
+    {
+        CharacterBehaviour survivor = null; StupidEnemy zombie = null; SpriteRenderer swing = null; WeaponItem bat = null;
+        Load(() => {
+            var armour = ScriptableObject.CreateInstance<ArmorItem>();
+            Set(armour, "armorValue", 5); Set(armour, "blockAmount", 20);
+            survivor = Survivor(bat = Weapon(0, 10, 0), armour);
+            Set(Child<MeleeAttackRepresentation>(survivor), "swingRenderer", swing = Child<SpriteRenderer>(survivor));
+            zombie = Zombie(0.5f, 1000, 0);
+        });
+        EngineHost.Run(2.5f);
+
+        var stats = survivor.Character.Stats;
+        Assert.Equal(80, stats.CurrentHealth);
+        Assert.Null(stats.ArmorSlot);
+        Assert.InRange((int)F(zombie, "health").GetValue(zombie), 900, 960);
+        Assert.Same(bat.WeaponIcon, swing.sprite);
+        EngineHost.Run(9);
+        Assert.True(survivor == null && zombie != null);
+    }
+
+    /// <summary>A lightning bullet kills the zombie it hits and jumps on to kill one out of the shooter's reach.</summary>
+    [Fact]
+    public void LightningJumpsFromTheHitZombieToTheNext()
+    {
+        Load(() => {
+            var bolt = BulletPrefab<LightningBullet>();
+            Set(bolt.GetComponent<LightningBullet>(), "JumpRange", 3f); Set(bolt.GetComponent<LightningBullet>(), "numberOfJumps", 2);
+            Survivor(Weapon(3, 20, 5, bolt));
+            Zombie(2.5f, 20, 0); Zombie(5, 20, 0);
+        });
+        EngineHost.Run(1);
+
+        Assert.Equal(2, GameSessionStatsFactory.Instance.Kills);
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<StupidEnemy>());
+    }
+
+    /// <summary>An explosion hurts what is in its radius and layer mask only, shows its effect and is gone.</summary>
+    [Fact]
+    public void ExplosionsHurtOnlyWhatIsInTheirRadiusAndMask()
+    {
+        Explodable bomb = null; StupidEnemy near = null, masked = null, far = null;
+        Load(() => {
+            bomb = new GameObject("bomb").AddComponent<Explodable>();
+            var fire = EngineHost.CreatePrefab("fire");
+            fire.AddComponent<SpriteRenderer>();
+            Set(bomb, "explosion", fire); Set(bomb, "layermask", (LayerMask)1);
+            near = Zombie(1, 50, 0); masked = Zombie(0.5f, 50, 0, 8); far = Zombie(3, 50, 0);
+        });
+        EngineHost.Frame();
+        bomb.Explode(2, 60, null);
+        EngineHost.Frame();
+
+        Assert.True(near == null && masked != null && far != null && bomb == null);
+        Assert.Equal(1, GameSessionStatsFactory.Instance.Kills);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<SpriteRenderer>());
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using SYMETRO.Social;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.SocialPlatforms;
+using Xunit;
+
+public class SocialTests : EngineTest
+{
+    public SocialTests()
+    {
+        foreach (var type in new[] { typeof(SocialAccess), typeof(SocialPlatformFactory) })
+            type.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+    }
+
+    static string Logged(Action action)
+    {
+        var (log, console) = (new StringWriter(), Console.Out);
+        Console.SetOut(log);
+        try { action(); } finally { Console.SetOut(console); }
+        return log.ToString();
+    }
+
+    // Signing in lets a score reach its mapped leaderboard, which is then shown, and achievements unlock.
+    [Fact]
+    public void SigningInReportsScoresToMappedBoardsAndUnlocksAchievements()
+    {
+        DebugCommands commands = null;
+        EngineHost.RegisterScene("menu", () =>
+        {
+            new GameObject("SignIn").AddComponent<SocialSignIn>();
+            commands = new GameObject("Debug").AddComponent<DebugCommands>();
+        });
+        SceneManager.LoadScene("menu");
+        Assert.False(SocialAccess.SignedIn);
+        EngineHost.Frame();
+        Assert.True(SocialAccess.SignedIn);
+
+        var board = Logged(commands.SubmitCurrentLevel);
+        Assert.Contains("Leaderboard GPLAY_HIGHSCORE_LEADERBOARD_ID:\n1. 0 (34498)", board);
+        SocialAccess.Instance.UnlockAchievement("first_night");
+        new ArchivementUnlocker().UnlockArchivement("wave_10", 50);
+        IAchievement[] achievements = null;
+        Social.LoadAchievements(a => achievements = a);
+        Assert.Equal(new[] { "first_night:True", "wave_10:False" }, achievements.Select(a => a.id + ":" + a.completed).OrderBy(s => s));
+    }
+
+    // The Steam client keeps scores on its leaderboards and achievements, and its overlay shows the user and the board.
+    [Fact]
+    public void SteamClientKeepsScoresAndShowsItsOverlay()
+    {
+        EngineHost.RegisterScene("steam", () => new GameObject("Steam").AddComponent<SteamManager>());
+        SceneManager.LoadScene("steam");
+        ISocialPlatform steam = SteamManager.Instance;
+        Assert.True(steam.localUser.authenticated);
+        Assert.Equal(Environment.UserName, steam.localUser.userName);
+
+        var reported = false;
+        steam.ReportScore(1500, "weekly", ok => reported = ok);
+        EngineHost.Run(0.1f);
+        Assert.True(reported);
+        var scores = Logged(() => { steam.LoadScores("weekly", null); EngineHost.Run(0.1f); });
+        Assert.Contains($"1. {Environment.UserName} (1500)", scores);
+        steam.ReportProgress("first_night", 100, null);
+        Assert.Contains("first_night", SteamManager.SteamClient.Achievements.Unlocked);
+
+        var overlay = Logged(() => EngineHost.Frame());
+        Assert.Contains("Username: " + Environment.UserName, overlay);
+        Assert.Contains("leaderBoard.IsValid: True", overlay);
+    }
+}
