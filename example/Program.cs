@@ -23,7 +23,7 @@ public static class Program
     public static int Main()
     {
         // A fresh install in a folder of its own, and a fixed seed, so every run is the same.
-        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(Path.GetTempPath(), "ra-example"));
+        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-example"));
         PlayerPrefs.DeleteAll();
         Random.InitState(42);
         Register();

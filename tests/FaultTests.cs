@@ -68,4 +68,20 @@ public class FaultTests : EngineTest
         Assert.Contains(sides, y => y > 0.01f);
         Assert.Contains(sides, y => y < -0.01f);
     }
+
+    /// <summary>The highscore stays the highest score after a poorer game; the badge shows only at or above it.</summary>
+    [Fact]
+    public void HighscoreStaysTheHighestAndItsBadgeShowsOnlyForANewOne()
+    {
+        GameScene.Register();
+        foreach (var points in new[] { 500L, 200L, 500L })
+        {
+            SceneManager.LoadScene("Game");
+            EngineHost.Frame();
+            GameScene.StartButton.onClick.Invoke();
+            GameSessionStatsFactory.Instance.AddPoints(points);
+            GameScene.Manager.GameOver();
+            Assert.Equal(("500", points == 500), (GameScene.HighscoreText.text, GameScene.HighscoreBadge.activeSelf));
+        }
+    }
 }

@@ -1,0 +1,72 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using static GameScene;
+using Amount = GameBalance.GameEconomyAmount;
+using State = BadgePartRepresentation.BadgeStateForLevel;
+
+public class PrestigeTests : EngineTest
+{
+    static Image Badge<T>(params (int level, Color color)[] states) where T : Component, IBadgeLevel
+    {
+        var go = new GameObject("Badge");
+        go.SetActive(false);
+        var part = go.AddComponent<BadgePartRepresentation>();
+        Set(part, "badgeLevel", go.AddComponent<T>());
+        Set(part, "colorablePart", go.AddComponent<Image>());
+        Set(part, "badgeStates", states.Select(s => new State { Enabled = true, BadgeLevel = s.level, Color = Color(s.color) }).ToArray());
+        go.SetActive(true);
+        return go.GetComponent<Image>();
+    }
+
+    static BadgeColor Color(Color c)
+    {
+        var asset = ScriptableObject.CreateInstance<BadgeColor>();
+        Set(asset, "color", c);
+        return asset;
+    }
+
+    // Prestiging pays its cost once affordable (the button shakes then), raises the kept level, scales damage,
+    // and badges follow the prestige level and the user level.
+    [Fact]
+    public void PrestigingPaysRaisesTheKeptLevelAndBadgesFollowLevels()
+    {
+        Random.InitState(4);
+        Register();
+        SceneManager.LoadScene("Game");
+        var button = new GameObject("Prestige button").AddComponent<Animator>();
+        button.gameObject.AddComponent<ShakeIfPrestigeAvailable>();
+        var prestigeBadge = Badge<PrestigeBadgeLevel>((1, UnityEngine.Color.red), (0, UnityEngine.Color.gray));
+        var userBadge = Badge<UserBadgeLevel>((5, UnityEngine.Color.yellow), (1, UnityEngine.Color.gray), (3, UnityEngine.Color.red));
+        EngineHost.Run(1);
+        Assert.Equal((UnityEngine.Color.gray, UnityEngine.Color.gray), (prestigeBadge.color, userBadge.color));
+
+        var balance = GameBalance.Instance;
+        balance.AddAmount(new Amount { Scrap = 1000, Parts = 49 });
+        Assert.False(button.GetBool("canPrestige"));
+        Prestige.Prestige();
+        Assert.Equal(0, Prestige.CurrentPrestigeLevel);
+        balance.AddAmount(new Amount { Parts = 1 });
+        Assert.True(button.GetBool("canPrestige"));
+        Prestige.Prestige();
+        Assert.Equal((1, 0f, 0f, 2000L, 100L), (Prestige.CurrentPrestigeLevel, balance.ScrapBalance.Amount, balance.PartsBalance.Amount, Prestige.Cost.Scrap, Prestige.Cost.Parts));
+        Assert.False(button.GetBool("canPrestige"));
+
+        ScriptableObject.CreateInstance<LevelRewardType>().ProvideReward(new RewardArguments { Amount = 3 });
+        StartButton.onClick.Invoke();
+        var zombie = PlaceZombie(Object.FindObjectOfType<CharacterBehaviour>().Position + Vector3.right * 0.5f);
+        var health = typeof(StupidEnemy).GetField("health", BindingFlags.Instance | BindingFlags.NonPublic);
+        for (int i = 0; i < 200 && (int)health.GetValue(zombie) == 150; i++) EngineHost.Frame();
+        var damage = 150 - (int)health.GetValue(zombie);
+        Assert.True(damage > 0 && damage % 11 == 0, "damage " + damage);
+        EngineHost.Run(1);
+        Assert.Equal((UnityEngine.Color.red, UnityEngine.Color.red), (prestigeBadge.color, userBadge.color));
+
+        Restart();
+        SceneManager.LoadScene("Game");
+        Assert.Equal((1, 4), (Prestige.CurrentPrestigeLevel, UserLevelFactory.Instance.Level));
+    }
+}
