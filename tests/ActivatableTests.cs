@@ -7,9 +7,6 @@ using Xunit;
 
 public class ActivatableTests : EngineTest
 {
-    static void Set(object o, string field, object value) =>
-        o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, value);
-
     static T Child<T>(Component parent) where T : Component
     {
         var go = new GameObject(typeof(T).Name);

@@ -8,15 +8,6 @@ using Xunit;
 
 public class CombatTests : EngineTest
 {
-    static FieldInfo F(object o, string field)
-    {
-        var t = o.GetType();
-        while (t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null) t = t.BaseType;
-        return t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-    }
-
-    static void Set(object o, string field, object value) => F(o, field).SetValue(o, value);
-
     static void Load(Action build)
     {
         EngineHost.RegisterScene("combat", () => { new GameObject("prestige").AddComponent<PrestigeManager>(); build(); });
@@ -114,7 +105,7 @@ public class CombatTests : EngineTest
         var stats = survivor.Character.Stats;
         Assert.Equal(80, stats.CurrentHealth);
         Assert.Null(stats.ArmorSlot);
-        Assert.InRange((int)F(zombie, "health").GetValue(zombie), 900, 960);
+        Assert.InRange((int)zombie.GetType().GetField("health", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(zombie), 900, 960);
         Assert.Same(bat.WeaponIcon, swing.sprite);
         EngineHost.Run(9);
         Assert.True(survivor == null && zombie != null);
@@ -155,5 +146,20 @@ public class CombatTests : EngineTest
         Assert.True(near == null && masked != null && far != null && bomb == null);
         Assert.Equal(1, GameSessionStatsFactory.Instance.Kills);
         Assert.Single(UnityEngine.Object.FindObjectsOfType<SpriteRenderer>());
+    }
+
+    [Fact]
+    public void MultiplierClimbsWithEachIncreaseAndDropsBackAfterItsCoolDown()
+    {
+        var multiplier = new GameObject("multiplier").AddComponent<Multiplier>();
+        float reached = 0;
+        multiplier.MultiplierReset += v => reached = v;
+        multiplier.increaseMultiplier();
+        EngineHost.Run(0.6f);
+        multiplier.increaseMultiplier();
+        EngineHost.Run(0.6f);
+        Assert.Equal((3f, 0f), (multiplier.Value, reached));
+        EngineHost.Run(0.6f);
+        Assert.Equal((1f, 3f), (multiplier.Value, reached));
     }
 }

@@ -35,5 +35,14 @@ public abstract class EngineTest : IDisposable
             if (field.FieldType == type || field.Name.ToLower().TrimStart('_') == "instance") field.SetValue(null, null);
     }
 
+    /// <summary>
+    /// Sets a serialized field, as the scene's serialized data does.
+    /// </summary>
+    protected internal static T Set<T>(T o, string field, object value)
+    {
+        GameScene.Set(o, field, value);
+        return o;
+    }
+
     public void Dispose() => EngineHost.Reset();
 }

@@ -7,9 +7,6 @@ using Xunit;
 
 public class FaultTests : EngineTest
 {
-    static void Set(object o, string field, object value) =>
-        o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, value);
-
     static CharacterBehaviour Survivor(WeaponItem weapon = null)
     {
         var go = new GameObject("survivor");

@@ -10,8 +10,6 @@ using Object = UnityEngine.Object;
 
 public class MenuTests : EngineTest
 {
-    static void Set(object o, string field, object value) => o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
-
     // Zombies spawn each second at a spawn point, walk its way under the parent and are gone once past their destination.
     [Fact]
     public void MenuZombiesWalkAcrossAndGoOncePastTheirDestination()

@@ -6,8 +6,6 @@ using Xunit;
 
 public class RateMeTests : EngineTest
 {
-    static void Set(object o, string field, object value) => o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, value);
-
     /// <summary>A game started anew, played for some seconds and lost; gives how often the rate window opened.</summary>
     static int Session(float seconds)
     {

@@ -10,12 +10,6 @@ using Weighted = RewardBundleDefinition.WeightedRewardDefinition;
 
 public class RewardTests : EngineTest
 {
-    internal static T Set<T>(T o, string field, object value)
-    {
-        for (var t = o.GetType(); ; t = t.BaseType)
-            if (t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) is FieldInfo f) { f.SetValue(o, value); return o; }
-    }
-
     internal static T Asset<T>(params object[] fields) where T : ScriptableObject =>
         (T)ScriptableObject.CreateInstance(typeof(T), a => { for (int i = 0; i < fields.Length; i += 2) Set(a, (string)fields[i], fields[i + 1]); });
 

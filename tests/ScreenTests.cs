@@ -8,9 +8,6 @@ using Xunit;
 
 public class ScreenTests : EngineTest
 {
-    static void Set(object o, string field, object value) =>
-        o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
-
     static T Load<T>(System.Func<T> build) where T : class
     {
         T made = null;

@@ -9,7 +9,6 @@ public class SmallPartsTests : EngineTest
 {
     class Keeper : Syrolin.GameObjectSingleton<Keeper> { }
 
-    static void Set(object o, string field, object value) => o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, value);
 
     // A category gives the weapon of the highest step at or below the level (below 1 counts as 1); pixels are kept row by row.
     [Fact]

@@ -8,9 +8,6 @@ using Xunit;
 
 public class SoundTests : EngineTest
 {
-    static void Set(object o, string field, object value) =>
-        o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
-
     static AudioClip Clip(string name, float seconds) => AudioClip.Create(name, (int)(seconds * 1000), 1, 1000, false);
 
     // A song plays, a playlist cross-fades in on the other source and goes on to its next song.
