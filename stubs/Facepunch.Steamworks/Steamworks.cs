@@ -75,13 +75,12 @@ namespace Facepunch.Steamworks
 
     public class Leaderboard
     {
-        public enum RequestType { Global, GlobalAroundUser, Friends }
+        public enum RequestType { Global }
 
         public struct Entry
         {
             public ulong SteamId;
             public int Score;
-            public int[] SubScores;
             public int GlobalRank;
             public string Name;
         }
@@ -89,9 +88,6 @@ namespace Facepunch.Steamworks
         public struct AddScoreResult
         {
             public int Score;
-            public bool ScoreChanged;
-            public int GlobalRankNew;
-            public int GlobalRankPrevious;
         }
 
         public delegate void AddScoreCallback(bool success, AddScoreResult result);
@@ -129,35 +125,25 @@ namespace Facepunch.Steamworks
             if (!IsValid) return false;
             client.pending.Add(() =>
             {
-                var list = ranked();
+                var list = Client.Boards[Name];
                 int index = list.FindIndex(e => e.SteamId == client.SteamId);
-                int previous = index >= 0 ? list[index].GlobalRank : 0;
-                bool change = index < 0 || !onlyIfBeatsOldScore || better(score, list[index].Score);
-                if (change)
+                if (index < 0 || !onlyIfBeatsOldScore || better(score, list[index].Score))
                 {
                     if (index >= 0) list.RemoveAt(index);
-                    list.Add(new Entry { SteamId = client.SteamId, Score = score, SubScores = subscores, Name = client.Username });
+                    list.Add(new Entry { SteamId = client.SteamId, Score = score, Name = client.Username });
                 }
-                var mine = ranked().First(e => e.SteamId == client.SteamId);
-                onSuccess?.Invoke(true, new AddScoreResult { Score = score, ScoreChanged = change, GlobalRankNew = mine.GlobalRank, GlobalRankPrevious = previous });
+                onSuccess?.Invoke(true, new AddScoreResult { Score = score });
             });
             return true;
         }
 
-        /// <summary>Entries ranked start..end (Global, Friends) or around the user's rank (GlobalAroundUser), on the next Update.</summary>
+        /// <summary>Entries ranked start..end, on the next Update.</summary>
         public bool FetchScores(RequestType request, int start, int end, FetchScoresCallback onSuccess)
         {
             if (!IsValid) return false;
             client.pending.Add(() =>
             {
-                var list = ranked();
-                if (request == RequestType.GlobalAroundUser)
-                {
-                    int mine = list.FindIndex(e => e.SteamId == client.SteamId) + 1;
-                    start += mine;
-                    end += mine;
-                }
-                onSuccess?.Invoke(true, list.Where(e => e.GlobalRank >= start && e.GlobalRank <= end).ToArray());
+                onSuccess?.Invoke(true, ranked().Where(e => e.GlobalRank >= start && e.GlobalRank <= end).ToArray());
             });
             return true;
         }

@@ -14,43 +14,18 @@ namespace GameAnalyticsSDK
         /// <summary>Every event sent, e.g. "resource:Source:scrap:5:reward:scrap", "progression:Start:prestige_0:wave_1", "design:free_shelter_survivor".</summary>
         public static readonly List<string> Events = new List<string>();
 
-        public static bool Initialized { get; private set; }
-
         static GameAnalytics()
         {
-            EngineHost.OnReset += () => { Events.Clear(); Initialized = false; };
-        }
-
-        public static void Initialize()
-        {
-            Initialized = true;
-            Debug.Log("GameAnalytics initialized");
+            EngineHost.OnReset += () => Events.Clear();
         }
 
         public static void NewResourceEvent(GAResourceFlowType flowType, string currency, float amount, string itemType, string itemId) =>
             add("resource", flowType.ToString(), currency, num(amount), itemType, itemId);
 
-        public static void NewProgressionEvent(GAProgressionStatus status, string progression01) =>
-            add("progression", status.ToString(), progression01);
-
-        public static void NewProgressionEvent(GAProgressionStatus status, string progression01, int score) =>
-            add("progression", status.ToString(), progression01, num(score));
-
         public static void NewProgressionEvent(GAProgressionStatus status, string progression01, string progression02) =>
             add("progression", status.ToString(), progression01, progression02);
 
-        public static void NewProgressionEvent(GAProgressionStatus status, string progression01, string progression02, int score) =>
-            add("progression", status.ToString(), progression01, progression02, num(score));
-
-        public static void NewProgressionEvent(GAProgressionStatus status, string progression01, string progression02, string progression03) =>
-            add("progression", status.ToString(), progression01, progression02, progression03);
-
-        public static void NewProgressionEvent(GAProgressionStatus status, string progression01, string progression02, string progression03, int score) =>
-            add("progression", status.ToString(), progression01, progression02, progression03, num(score));
-
         public static void NewDesignEvent(string eventName) => add("design", eventName);
-
-        public static void NewDesignEvent(string eventName, float eventValue) => add("design", eventName, num(eventValue));
 
         static string num(float value) => value.ToString(CultureInfo.InvariantCulture);
 

@@ -65,8 +65,10 @@ namespace Com.LuisPedroFonseca.ProCamera2D
 
         void Update()
         {
+            if (current == null)
+                return;
             var cam = GetComponent<ProCamera2D>();
-            if (current == null || cam == null)
+            if (cam == null)
                 return;
             remaining -= Time.deltaTime;
             float fade = Mathf.Clamp01(remaining / current.Duration);

@@ -6,13 +6,12 @@ namespace UnityEngine
 {
     /// <summary>
     /// Bools and triggers are stored by name hash. Nothing consumes a trigger, so it stays set until
-    /// ResetTrigger or Rebind (which returns every parameter to its default).
+    /// Rebind (which returns every parameter to its default).
     /// </summary>
     public class Animator : Behaviour
     {
-        [NonSerialized] Dictionary<int, bool> bools;
-
-        Dictionary<int, bool> Bools => bools ?? (bools = new Dictionary<int, bool>());
+        // Components are made with their constructor (AddComponent, Instantiate), so this is always set.
+        [NonSerialized] readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
 
         public static int StringToHash(string name)
         {
@@ -25,13 +24,11 @@ namespace UnityEngine
         }
 
         public void SetBool(string name, bool value) => SetBool(StringToHash(name), value);
-        public void SetBool(int id, bool value) => Bools[id] = value;
+        public void SetBool(int id, bool value) => bools[id] = value;
         public bool GetBool(string name) => GetBool(StringToHash(name));
-        public bool GetBool(int id) => Bools.TryGetValue(id, out var v) && v;
+        public bool GetBool(int id) => bools.TryGetValue(id, out var v) && v;
         public void SetTrigger(string name) => SetBool(StringToHash(name), true);
         public void SetTrigger(int id) => SetBool(id, true);
-        public void ResetTrigger(string name) => SetBool(StringToHash(name), false);
-        public void ResetTrigger(int id) => SetBool(id, false);
-        public void Rebind() => Bools.Clear();
+        public void Rebind() => bools.Clear();
     }
 }

@@ -25,10 +25,5 @@ namespace UnityEngine
             RuntimeInformation.IsOSPlatform(OSPlatform.Windows) ? RuntimePlatform.WindowsPlayer
             : RuntimeInformation.IsOSPlatform(OSPlatform.OSX) ? RuntimePlatform.OSXPlayer
             : RuntimePlatform.LinuxPlayer;
-
-        public static bool isMobilePlatform => false;
-
-        /// <summary>No browser here: the URL is written to the console.</summary>
-        public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
     }
 }

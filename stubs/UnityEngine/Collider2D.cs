@@ -9,8 +9,6 @@ namespace UnityEngine
 
         public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
 
-        public bool OverlapPoint(Vector2 point) => OverlapsCircle(point, 0);
-
         internal abstract Vector2 WorldCenter { get; }
         internal abstract float WorldRadius { get; }
         internal bool OverlapsCircle(Vector2 center, float radius) =>

@@ -1,6 +1,7 @@
 // Stand-in for Unity's coroutine types (engine not available here). EngineHost resumes a coroutine
-// after Update each frame; it waits on null (next frame), WaitForSeconds (game time), WaitForFixedUpdate,
-// WaitForEndOfFrame, another Coroutine, or any IEnumerator (run nested; CustomYieldInstruction is one).
+// after Update each frame; it waits on null (next frame), WaitForSeconds (game time), another
+// Coroutine (going on in the same pass once that one is done), or any IEnumerator (run nested;
+// CustomYieldInstruction is one).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,9 +16,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -26,30 +24,9 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting => Time.realtimeSinceStartup < until;
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
-        internal enum Wait { Frame, Seconds, Fixed, EndOfFrame, Routine }
+        internal enum Wait { Frame, Seconds, Routine }
 
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
@@ -90,22 +67,19 @@ namespace UnityEngine
                     case IEnumerator nested: stack.Push(nested); continue;
                     case Coroutine other: if (other.done) continue; waitFor = other; wait = Wait.Routine; return;
                     case WaitForSeconds w: until = Time.timeD + w.seconds; wait = Wait.Seconds; return;
-                    case WaitForFixedUpdate _: wait = Wait.Fixed; return;
-                    case WaitForEndOfFrame _: wait = Wait.EndOfFrame; return;
                     default: return;
                 }
             }
         }
 
-        /// <summary>Whether the wait is over in this phase of the frame (Frame: after Update).</summary>
-        internal bool Ready(Wait phase)
+        /// <summary>Whether the wait is over (asked after Update).</summary>
+        internal bool Ready()
         {
             switch (wait)
             {
-                case Wait.Fixed: case Wait.EndOfFrame: return phase == wait;
-                case Wait.Seconds: return phase == Wait.Frame && steppedFrame != Time.frameCount && Time.timeD + 1e-5 >= until;
+                case Wait.Seconds: return steppedFrame != Time.frameCount && Time.timeD + 1e-5 >= until;
                 case Wait.Routine: return waitFor.done;
-                default: return phase == Wait.Frame && steppedFrame != Time.frameCount;
+                default: return steppedFrame != Time.frameCount;
             }
         }
     }

@@ -3,10 +3,10 @@
 //   mouseDown (HashSet<int>): buttons clicked for this frame; keysDown (HashSet<KeyCode>): keys pressed
 //   for this frame; both are cleared at the end of each Frame. MousePosition: screen pixels.
 //   objects: every GameObject (scene and prefab ones) in creation order; GameObject.live tells the scene ones.
-// Frame order: Start (objects new since the last frame), fixed steps (FixedUpdate, Physics2D.Step,
-// WaitForFixedUpdate), Update, coroutines, OnFrame, LateUpdate, OnGUI, WaitForEndOfFrame, Destroy,
-// pending LoadScene, input cleared. Messages are found by name (private and inherited too) and called
-// on every enabled component of an active, live GameObject; an exception is logged and the loop goes on.
+// Frame order: Start (objects new since the last frame), fixed steps (FixedUpdate, Physics2D.Step),
+// Update, coroutines, OnFrame, LateUpdate, OnGUI, Destroy, pending LoadScene, input cleared. Messages
+// are found by name (private and inherited too) and called on every enabled component of an active,
+// live GameObject; an exception is logged and the loop goes on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -62,11 +62,10 @@ namespace UnityEngine
             pendingDestroys.Clear();
             pendingScene = null;
             activeScene = default;
-            Time.timeD = Time.unscaledD = fixedAccumulator = 0;
-            Time.deltaTime = Time.unscaledDeltaTime = 0;
+            Time.timeD = fixedAccumulator = 0;
+            Time.deltaTime = 0;
             Time.frameCount = 0;
             Time.timeScale = 1;
-            AudioListener.pause = false;
             Time.fixedDeltaTime = 0.02f;
             mouseDown.Clear();
             keysDown.Clear();
@@ -85,10 +84,8 @@ namespace UnityEngine
             try
             {
                 Time.frameCount++;
-                Time.unscaledDeltaTime = deltaTime;
                 var dt = Time.deltaTime = deltaTime * Time.timeScale;
                 Time.timeD += dt;
-                Time.unscaledD += deltaTime;
 
                 foreach (var c in Live())
                     if (c.isOn && !c.started)
@@ -102,17 +99,15 @@ namespace UnityEngine
                     Time.deltaTime = Time.fixedDeltaTime;
                     Broadcast("FixedUpdate");
                     Physics2D.Step(Time.fixedDeltaTime);
-                    RunCoroutines(Coroutine.Wait.Fixed);
                 }
                 Time.deltaTime = dt;
 
                 Broadcast("Update");
-                RunCoroutines(Coroutine.Wait.Frame);
+                RunCoroutines();
                 foreach (var handler in OnFrame?.GetInvocationList() ?? Array.Empty<Delegate>())
                     try { ((Action<float>)handler)(dt); } catch (Exception e) { Debug.LogException(e); }
                 Broadcast("LateUpdate");
                 Broadcast("OnGUI");
-                RunCoroutines(Coroutine.Wait.EndOfFrame);
 
                 for (int round = 0; round < 10; round++)
                 {
@@ -131,12 +126,19 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The live, active objects, in creation order (over a snapshot of the list; each is
+        /// tested when reached). Object.FindObjectsOfType walks the same.</summary>
+        internal static IEnumerable<GameObject> LiveObjects()
+        {
+            foreach (var go in objects.ToArray())
+                if (go.live && go.activeInHierarchy) yield return go;
+        }
+
         /// <summary>Components of live, active objects, in creation order (a snapshot).</summary>
         static List<Component> Live()
         {
             var list = new List<Component>();
-            foreach (var go in objects.ToArray())
-                if (go.live && go.activeInHierarchy) list.AddRange(go.components);
+            foreach (var go in LiveObjects()) list.AddRange(go.components);
             return list;
         }
 
@@ -250,12 +252,12 @@ namespace UnityEngine
                 if (co.owner == (object)owner && (routine == null || co.routine == routine)) co.done = true;
         }
 
-        static void RunCoroutines(Coroutine.Wait phase)
+        static void RunCoroutines()
         {
             foreach (var co in coroutines.ToArray())
             {
                 if (!co.done && co.owner == null) co.done = true;
-                if (!co.done && co.Ready(phase)) co.Step();
+                if (!co.done && co.Ready()) co.Step();
             }
             // One that waits on a coroutine that just ended goes on in the same pass.
             for (bool again = true; again;)

@@ -33,7 +33,6 @@ namespace UnityEngine
 
         // ---- Destroy ----
         public static void Destroy(Object obj, float t = 0f) { if (!ReferenceEquals(obj, null)) EngineHost.pendingDestroys.Add((obj, Time.time + t)); }
-        public static void DestroyImmediate(Object obj) => EngineHost.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.gameObject;
@@ -48,9 +47,8 @@ namespace UnityEngine
 
         static IEnumerable<Object> FindAll(Type type)
         {
-            foreach (var go in EngineHost.objects.ToArray())
+            foreach (var go in EngineHost.LiveObjects())
             {
-                if (!go.live || !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) yield return go;
                 foreach (var c in go.components.ToArray())
                     if (!c.destroyed && type.IsInstanceOfType(c)) yield return c;
@@ -76,12 +74,16 @@ namespace UnityEngine
             var srcGo = original as GameObject ?? (original as Component)?.gameObject;
             if (srcGo == null)
             {
-                var copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                map[original] = copy;
-                CopyFields(original, copy, map);
-                copy.name = original.name + "(Clone)";
-                if (copy is ScriptableObject so) { EngineHost.Call(so, "Awake"); EngineHost.Call(so, "OnEnable"); }
-                return copy;
+                void Fill(Object copy)
+                {
+                    map[original] = copy;
+                    CopyFields(original, copy, map);
+                    copy.name = original.name + "(Clone)";
+                }
+                if (original is ScriptableObject) return ScriptableObject.CreateInstance(original.GetType(), Fill);
+                var plain = (Object)Activator.CreateInstance(original.GetType(), true);
+                Fill(plain);
+                return plain;
             }
             var root = CloneTree(srcGo, map, pairs);
             foreach (var (from, to) in pairs) CopyFields(from, to, map);

@@ -40,7 +40,7 @@ namespace UnityEngine
         [SerializeField] MinMaxCurve m_StartLifetime = 5f;
         [SerializeField] MinMaxGradient m_StartColor = Color.white;
         [SerializeField] int m_MaxParticles = 1000;
-        [NonSerialized] List<float> deaths;
+        [NonSerialized] readonly List<float> deaths = new List<float>();
         [NonSerialized] bool playing;
         [NonSerialized] float playStart;
 
@@ -50,7 +50,7 @@ namespace UnityEngine
         {
             get
             {
-                (deaths ?? (deaths = new List<float>())).RemoveAll(t => t <= Time.time);
+                deaths.RemoveAll(t => t <= Time.time);
                 return deaths;
             }
         }

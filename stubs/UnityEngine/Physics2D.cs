@@ -24,8 +24,10 @@ namespace UnityEngine
         internal static void Register(Collider2D c) { if (!colliders.Contains(c)) colliders.Add(c); }
         internal static void Unregister(Collider2D c) { colliders.Remove(c); }
 
-        static IEnumerable<Collider2D> Live(int layerMask) =>
-            colliders.Where(c => c != null && c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1 << c.gameObject.layer)) != 0).ToArray();
+        // A collider is in the list from its OnEnable to its OnDisable (EngineHost calls OnDisable before
+        // it is destroyed), that is while it is enabled on a live, active object.
+        static Collider2D[] Live(int layerMask) =>
+            colliders.Where(c => (layerMask & (1 << c.gameObject.layer)) != 0).ToArray();
 
         static (Collider2D, Collider2D) Pair(Collider2D a, Collider2D b) =>
             a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
@@ -37,9 +39,6 @@ namespace UnityEngine
 
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask = DefaultRaycastLayers) =>
             Live(layerMask).Where(c => c.OverlapsCircle(point, radius)).ToArray();
-
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask = DefaultRaycastLayers) =>
-            OverlapCircleAll(point, 0, layerMask).FirstOrDefault();
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
             CircleCastAll(origin, 0, direction, distance, layerMask).FirstOrDefault();
@@ -54,8 +53,10 @@ namespace UnityEngine
             var hits = new List<RaycastHit2D>();
             foreach (var c in Live(layerMask))
             {
-                var r = c.WorldRadius + radius;
-                var toCenter = c.WorldCenter - origin;
+                Vector2 cc = c.WorldCenter;
+                float cr = c.WorldRadius;
+                var r = cr + radius;
+                var toCenter = cc - origin;
                 float t;
                 if (toCenter.sqrMagnitude <= r * r) t = 0;
                 else
@@ -68,8 +69,8 @@ namespace UnityEngine
                     if (t > distance) continue;
                 }
                 var centre = origin + dir * t;
-                var normal = (centre - c.WorldCenter).normalized;
-                hits.Add(new RaycastHit2D { collider = c, distance = t, normal = normal, point = t == 0 && radius == 0 ? origin : c.WorldCenter + normal * c.WorldRadius });
+                var normal = (centre - cc).normalized;
+                hits.Add(new RaycastHit2D { collider = c, distance = t, normal = normal, point = t == 0 && radius == 0 ? origin : cc + normal * cr });
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }
@@ -81,18 +82,18 @@ namespace UnityEngine
                 if (body.velocity != Vector2.zero)
                     body.transform.position += (Vector3)(body.velocity * dt);
 
-            var live = Live(-1).ToArray();
+            // Nothing moves or changes while the pairs are tested: each collider's body and circle once.
+            var live = colliders.Select(c => (collider: c, body: c.attachedRigidbody, centre: c.WorldCenter, radius: c.WorldRadius)).ToArray();
             var now = new HashSet<(Collider2D, Collider2D)>();
             var entered = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < live.Length; i++)
                 for (int j = i + 1; j < live.Length; j++)
                 {
-                    Collider2D a = live[i], b = live[j];
-                    var ra = a.attachedRigidbody;
-                    var rb = b.attachedRigidbody;
+                    var (a, ra, ca, sa) = live[i];
+                    var (b, rb, cb, sb) = live[j];
                     if ((ra == null && rb == null) || ra == rb) continue;
                     var pair = Pair(a, b);
-                    if (ignored.Contains(pair) || !a.OverlapsCircle(b.WorldCenter, b.WorldRadius)) continue;
+                    if (ignored.Contains(pair) || !((ca - cb).sqrMagnitude <= (sa + sb) * (sa + sb))) continue;
                     now.Add(pair);
                     if (!touching.Contains(pair)) entered.Add(pair);
                 }
@@ -106,10 +107,8 @@ namespace UnityEngine
                     b.gameObject.SendMessage("OnTriggerEnter2D", a, SendMessageOptions.DontRequireReceiver);
                     continue;
                 }
-                var va = a.attachedRigidbody != null ? a.attachedRigidbody.velocity : Vector2.zero;
-                var vb = b.attachedRigidbody != null ? b.attachedRigidbody.velocity : Vector2.zero;
-                a.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = b, otherCollider = a, relativeVelocity = vb - va }, SendMessageOptions.DontRequireReceiver);
-                b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = a, otherCollider = b, relativeVelocity = va - vb }, SendMessageOptions.DontRequireReceiver);
+                a.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = b, otherCollider = a }, SendMessageOptions.DontRequireReceiver);
+                b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = a, otherCollider = b }, SendMessageOptions.DontRequireReceiver);
             }
         }
     }

@@ -39,11 +39,7 @@ namespace UnityEngine
 
         public static bool HasKey(string key) => Prefs.ints.ContainsKey(key) || Prefs.floats.ContainsKey(key) || Prefs.strings.ContainsKey(key);
 
-        public static void DeleteKey(string key)
-        {
-            Prefs.ints.Remove(key); Prefs.floats.Remove(key); Prefs.strings.Remove(key);
-            Save();
-        }
+        public static void DeleteKey(string key) { DeleteOthers(key); Save(); }
 
         public static void DeleteAll() { store = new Store(); Save(); }
 

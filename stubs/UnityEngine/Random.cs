@@ -1,6 +1,4 @@
 // Stand-in for Unity's Random (engine not available here). One shared generator, seedable with InitState.
-using System;
-
 namespace UnityEngine
 {
     public static class Random
@@ -21,15 +19,5 @@ namespace UnityEngine
 
         /// <summary>A float in [0, 1], both inclusive.</summary>
         public static float value => (float)(rng.Next(0, 1 << 24) / (double)((1 << 24) - 1));
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                var a = value * 2 * Math.PI;
-                var r = Math.Sqrt(value);
-                return new Vector2((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a)));
-            }
-        }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for Unity's Resources (engine not available here). Load<T>(path) reads
 // AppContext.BaseDirectory/Resources/<path>.json into a new T made by ScriptableObject.CreateInstance,
-// filling its serialized fields by name (the JsonUtility rules; before its Awake) and naming it after the file. A
-// TextAsset is any file <path>.<ext>, as text. Assets are loaded once and shared until EngineHost.Reset.
+// filling its serialized fields by name (the JsonUtility rules; before its Awake) and naming it after the file.
+// Assets are loaded once and shared until EngineHost.Reset.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,20 +26,9 @@ namespace UnityEngine
         {
             if (loaded.TryGetValue((path, type), out var asset) && asset != null) return asset;
             var full = Path.Combine(Root, path);
-            if (type == typeof(TextAsset))
-            {
-                var dir = Path.GetDirectoryName(full);
-                var file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(full) + ".*").OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault() : null;
-                if (file == null) return null;
-                asset = new TextAsset(File.ReadAllText(file));
-            }
-            else
-            {
-                if (!File.Exists(full + ".json")) return null;
-                var json = SerializedFields.Parse(File.ReadAllText(full + ".json"));
-                asset = ScriptableObject.CreateInstance(type, so => { so.name = Path.GetFileName(full); SerializedFields.Fill(so, json); });
-            }
-            asset.name = Path.GetFileName(full);
+            if (!File.Exists(full + ".json")) return null;
+            var json = SerializedFields.Parse(File.ReadAllText(full + ".json"));
+            asset = ScriptableObject.CreateInstance(type, so => { so.name = Path.GetFileName(full); SerializedFields.Fill(so, json); });
             return loaded[(path, type)] = asset;
         }
 
@@ -48,8 +37,7 @@ namespace UnityEngine
         {
             var dir = Path.Combine(Root, path);
             if (!Directory.Exists(dir)) return new T[0];
-            var pattern = typeof(T) == typeof(TextAsset) ? "*" : "*.json";
-            return Directory.GetFiles(dir, pattern, SearchOption.AllDirectories)
+            return Directory.GetFiles(dir, "*.json", SearchOption.AllDirectories)
                 .Select(f => Path.GetRelativePath(Root, f).Replace('\\', '/'))
                 .Select(f => f.Substring(0, f.Length - Path.GetExtension(f).Length))
                 .Distinct().OrderBy(f => f, StringComparer.Ordinal)

@@ -17,7 +17,6 @@ namespace UnityEngine
         public Rigidbody2D rigidbody => collider.attachedRigidbody;
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Vector2 relativeVelocity { get; internal set; }
     }
 
     public struct RaycastHit2D

@@ -1,6 +1,4 @@
 // Stand-in for Unity's Texture, Texture2D and Sprite (engine not available here): pixels kept in memory.
-using System;
-
 namespace UnityEngine
 {
     public enum FilterMode { Point, Bilinear, Trilinear }
@@ -39,8 +37,6 @@ namespace UnityEngine
 
         public void SetPixel(int x, int y, Color color) => pixels[Index(x, y)] = color;
         public Color GetPixel(int x, int y) => pixels[Index(x, y)];
-        public Color[] GetPixels() => (Color[])pixels.Clone();
-        public void SetPixels(Color[] colors) => Array.Copy(colors, pixels, pixels.Length);
         public void Apply() { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }
     }

@@ -71,32 +71,20 @@ namespace UnityEngine.UI
     public class ToggleGroup : UIBehaviour
     {
         public bool allowSwitchOff;
-        [NonSerialized] List<Toggle> toggles;
+        [NonSerialized] readonly List<Toggle> toggles = new List<Toggle>();
 
-        List<Toggle> Toggles => toggles ?? (toggles = new List<Toggle>());
-
-        public void RegisterToggle(Toggle toggle) { if (!Toggles.Contains(toggle)) Toggles.Add(toggle); }
-        public void UnregisterToggle(Toggle toggle) => Toggles.Remove(toggle);
+        public void RegisterToggle(Toggle toggle) { if (!toggles.Contains(toggle)) toggles.Add(toggle); }
+        public void UnregisterToggle(Toggle toggle) => toggles.Remove(toggle);
 
         public void NotifyToggleOn(Toggle toggle, bool sendCallback = true)
         {
-            foreach (var t in Toggles.ToArray())
+            foreach (var t in toggles.ToArray())
             {
                 if (t == toggle) continue;
                 if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false);
             }
         }
 
-        public bool AnyTogglesOn() => Toggles.Any(t => t.isOn);
-        public IEnumerable<Toggle> ActiveToggles() => Toggles.Where(t => t.isOn);
-
-        public void SetAllTogglesOff(bool sendCallback = true)
-        {
-            bool old = allowSwitchOff;
-            allowSwitchOff = true;
-            foreach (var t in Toggles.ToArray())
-                if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false);
-            allowSwitchOff = old;
-        }
+        public bool AnyTogglesOn() => toggles.Any(t => t.isOn);
     }
 }
