@@ -35,10 +35,20 @@ public static class GameScene
     /// <summary>A zombie at the given spot, as the scene places them.</summary>
     public static StupidEnemy PlaceZombie(Vector3 at) => Object.Instantiate(ZombiePrefab, at, Quaternion.identity).GetComponent<StupidEnemy>();
 
+    /// <summary>A horde of 20 zombies in a 5 by 4 grid around the middle.</summary>
+    public static void PlaceHorde()
+    {
+        for (int i = 0; i < 20; i++) PlaceZombie(new Vector3(i % 5 - 2, i / 5 - 2, 0));
+    }
+
     static FieldInfo Field(Type type, string name) => type == null ? throw new MissingFieldException(name)
         : type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) ?? Field(type.BaseType, name);
 
+    /// <summary>Sets a serialized field (declared on the type or a base type), as the scene's serialized data does.</summary>
     public static void Set(object target, string field, object value) => Field(target.GetType(), field).SetValue(target, value);
+
+    /// <summary>Reads a field (declared on the type or a base type).</summary>
+    public static T Get<T>(object target, string field) => (T)Field(target.GetType(), field).GetValue(target);
 
     static T Fill<T>(T target, object[] fields)
     {
@@ -46,8 +56,26 @@ public static class GameScene
         return target;
     }
 
-    static T Add<T>(GameObject go, params object[] fields) where T : Component => Fill(go.AddComponent<T>(), fields);
-    static T Asset<T>(params object[] fields) where T : ScriptableObject => Fill(ScriptableObject.CreateInstance<T>(), fields);
+    /// <summary>Adds the component with its serialized fields given as name, value pairs; with no object, to a new one named after T.</summary>
+    public static T Add<T>(GameObject go = null, params object[] fields) where T : Component => Fill((go ?? new GameObject(typeof(T).Name)).AddComponent<T>(), fields);
+
+    /// <summary>An asset with its serialized fields given as name, value pairs; as Unity loads an asset, they are set before its Awake.</summary>
+    public static T Asset<T>(params object[] fields) where T : ScriptableObject => (T)ScriptableObject.CreateInstance(typeof(T), so => Fill(so, fields));
+
+    /// <summary>The player clicks the world point: the mouse over it, the button down, then one frame (by default EngineHost.Frame).</summary>
+    public static void Click(Vector3 world, Action frame = null)
+    {
+        EngineHost.MousePosition = Camera.main.WorldToScreenPoint(world);
+        EngineHost.ClickMouse(0);
+        (frame ?? (() => EngineHost.Frame()))();
+    }
+
+    /// <summary>Runs frames (by default EngineHost.Frame) until done or maxSeconds of game time have passed.</summary>
+    public static void RunUntil(Func<bool> done, float maxSeconds, Action frame = null)
+    {
+        frame ??= () => EngineHost.Frame();
+        for (float end = Time.time + maxSeconds; Time.time < end && !done();) frame();
+    }
 
     static GameObject Go(string name, Transform parent = null, float x = 0, float y = 0)
     {
@@ -89,8 +117,6 @@ public static class GameScene
         Bat = Asset<WeaponItem>("range", 0f, "damage", 20, "accuracy", 100, "attackDelay", 0.6f);
         healMeta = Asset<UsableMeta>();
         HealTokens = Asset<PersistentSingleUsableTokens>("id", "heal");
-        // As Unity loads an asset: Awake (the load from the save) comes after its fields are set.
-        typeof(PersistentSingleUsableTokens).GetMethod("Awake", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(HealTokens, null);
 
         var s = SurvivorPrefab = Prefab("Survivor", typeof(AIPath), typeof(AudioSource), typeof(AttackExecuter), typeof(ItemPickUpBehaviour), typeof(CurrencyLootBehaviour));
         var swing = Go("Swing", s.transform);
@@ -182,15 +208,13 @@ public static class GameScene
             "scrapOwnText", ScrapText = NewText("Scrap", over), "waveReachedText", WaveText = NewText("Wave", over),
             "highscoreText", HighscoreText = NewText("Highscore", over), "newHighscoreBadge", HighscoreBadge = Go("New highscore badge", over));
 
-        // The transition is kept across loads (DontDestroyOnLoad); a second copy would remove itself.
-        var transition = Object.FindObjectOfType<TransitionManager>();
-        if (transition == null)
+        // The transition is kept across loads (DontDestroyOnLoad); a second copy would remove itself. LoadingScreen keeps pointing at its screen.
+        if (Object.FindObjectOfType<TransitionManager>() == null)
         {
             var t = Go("Transition");
             var screen = Go("Loading screen", t.transform);
             screen.SetActive(false);
-            transition = Add<TransitionManager>(t, "loadingScreen", Add<CanvasGroup>(screen, "alpha", 0f));
+            Add<TransitionManager>(t, "loadingScreen", LoadingScreen = Add<CanvasGroup>(screen, "alpha", 0f));
         }
-        LoadingScreen = (CanvasGroup)Field(typeof(TransitionManager), "loadingScreen").GetValue(transition);
     }
 }

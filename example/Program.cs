@@ -33,7 +33,7 @@ public static class Program
         Say("The player clicks New game");
         var oldScene = Manager;
         NewGameButton.OnPointerClick(null);
-        RunUntil(() => Manager != oldScene && !LoadingScreen.gameObject.activeSelf, 10);
+        RunUntil(() => Manager != oldScene && !LoadingScreen.gameObject.activeSelf, 10, Step);
         PlayGame(firstGame: false);
         return 0;
     }
@@ -49,21 +49,21 @@ public static class Program
         {
             var item = Object.FindObjectsOfType<ScrapItem>().First(i => i.name.StartsWith("Scrap"));
             Say($"The player clicks the scrap at {item.transform.position}");
-            Click(item.transform.position);
+            Click(item.transform.position, Step);
             Say("The player opens the daily gift (heal tokens)");
             HealBundle.addTokens();
             Say($"Heal tokens shown: {TokensText.text}");
-            RunUntil(() => Wounded() != null, 30);
+            RunUntil(() => Wounded() != null, 30, Step);
             var hurt = Wounded();
             if (hurt != null)
             {
                 var stats = hurt.Character.Stats;
                 Say($"{hurt.Character.Name} is hurt ({stats.CurrentHealth} hp); the player picks Heal and clicks on them");
                 Toggles.GetComponentsInChildren<Toggle>().First().OnPointerClick(null);
-                Click(hurt.Position);
+                Click(hurt.Position, Step);
                 Say($"{hurt.Character.Name} now has {stats.CurrentHealth} hp; heal tokens shown: {TokensText.text}");
             }
-            RunUntil(() => NextWavePanel.gameObject.activeSelf || lost, 60);
+            RunUntil(() => NextWavePanel.gameObject.activeSelf || lost, 60, Step);
             UI.ShowUpgradeScreen();
             Run(0.5f);
             while (Shelter.TryUpgrade())
@@ -72,7 +72,7 @@ public static class Program
             Step();
             Say($"Back on the HUD, survivors shown: {CapacityText.text}");
             var count = alive.Length;
-            RunUntil(() => alive.Length < count || lost, 120);
+            RunUntil(() => alive.Length < count || lost, 120, Step);
             Say($"The player taps Buy survivor (scrap {GameBalance.Instance.ScrapBalance.Amount})");
             BuySurvivorButton.OnPointerClick(null);
             Say($"Survivors shown: {CapacityText.text}");
@@ -83,7 +83,7 @@ public static class Program
             Say("A horde of 20 zombies walks in");
             for (int i = 0; i < 20; i++) PlaceZombie(new Vector3(-8 + (i % 5) * 4, i < 10 ? 4.5f : -4.5f, 0));
         }
-        RunUntil(() => lost, 600);
+        RunUntil(() => lost, 600, Step);
         Run(1);
         Say($"Game over screen open: {GameOver.GetComponent<Animator>().GetBool("open")}; kills {KillText.text}, '{PointsText.text}', " +
             $"scrap {ScrapText.text}, parts {PartsText.text}, '{WaveText.text}', highscore {HighscoreText.text}, " +
@@ -93,19 +93,7 @@ public static class Program
     static CharacterBehaviour Wounded() =>
         Object.FindObjectsOfType<CharacterBehaviour>().FirstOrDefault(c => c.Character.Stats.CurrentHealth < c.Character.Stats.MaxHealth);
 
-    static void Click(Vector3 world)
-    {
-        EngineHost.MousePosition = Camera.main.WorldToScreenPoint(world);
-        EngineHost.ClickMouse(0);
-        Step();
-    }
-
-    static void Run(float seconds) => RunUntil(() => false, seconds);
-
-    static void RunUntil(Func<bool> done, float maxSeconds)
-    {
-        for (float end = Time.time + maxSeconds; Time.time < end && !done();) Step();
-    }
+    static void Run(float seconds) => RunUntil(() => false, seconds, Step);
 
     static void Say(string line) => Console.WriteLine($"[{Time.time,6:0.00}] {line}");
 

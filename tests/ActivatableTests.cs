@@ -1,19 +1,12 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static GameScene;
 
 public class ActivatableTests : EngineTest
 {
-    static T Child<T>(Component parent) where T : Component
-    {
-        var go = new GameObject(typeof(T).Name);
-        go.transform.SetParent(parent.transform);
-        return go.AddComponent<T>();
-    }
-
     /// <summary>A click on a ready activatable pays its cost and activates it; one the balance cannot pay shows its cost and takes nothing; the popup hides.</summary>
     [Fact]
     public void ClickingAReadyActivatablePaysItsCostAndActivatesIt()
@@ -32,7 +25,7 @@ public class ActivatableTests : EngineTest
             generator = go.AddComponent<EventBasedActivatable>();
             Set(generator, "cost", new GameBalance.GameEconomyAmount { Scrap = 60, Parts = 2 });
             Set(generator, "coolDown", 1f);
-            ((UnityEvent)typeof(EventBasedActivatable).GetField("onActivate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(generator)).AddListener(() => activations++);
+            Get<UnityEvent>(generator, "onActivate").AddListener(() => activations++);
             popup = Child<Animator>(generator);
             var display = popup.gameObject.AddComponent<ActivatableCostDisplay>();
             Set(display, "scrapText", scrap = Child<Text>(popup)); Set(display, "partsText", parts = Child<Text>(popup));
@@ -46,9 +39,7 @@ public class ActivatableTests : EngineTest
         Assert.True(popup.GetBool("visible"));
         Assert.Equal(new[] { "60", "2", "60", "2" }, new[] { scrap.text, parts.text, tokenScrap.text, tokenParts.text });
 
-        EngineHost.MousePosition = Camera.main.WorldToScreenPoint(generator.transform.position);
-        EngineHost.ClickMouse(0);
-        EngineHost.Frame();
+        Click(generator.transform.position);
         Assert.Equal(1, activations);
         Assert.Equal(40, GameBalance.Instance.ScrapBalance.Amount);
         Assert.Equal(3, GameBalance.Instance.PartsBalance.Amount);
@@ -58,8 +49,7 @@ public class ActivatableTests : EngineTest
         Assert.True(generator.IsReady);
         EngineHost.Run(3.1f);
         Assert.False(popup.GetBool("visible"));
-        EngineHost.ClickMouse(0);
-        EngineHost.Frame();
+        Click(generator.transform.position);
         Assert.Equal(1, activations);
         Assert.Equal(40, GameBalance.Instance.ScrapBalance.Amount);
         Assert.True(popup.GetBool("visible"));

@@ -11,6 +11,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static GameScene;
 using static RewardTests;
 
 public class AdTests : EngineTest

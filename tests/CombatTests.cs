@@ -1,27 +1,20 @@
 using System;
-using System.Reflection;
 using Pathfinding;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static GameScene;
 
 public class CombatTests : EngineTest
 {
-    static void Load(Action build)
+    internal static void Load(Action build)
     {
         EngineHost.RegisterScene("combat", () => { new GameObject("prestige").AddComponent<PrestigeManager>(); build(); });
         SceneManager.LoadScene("combat");
     }
 
-    static T Child<T>(Component parent) where T : Component
-    {
-        var go = new GameObject(typeof(T).Name);
-        go.transform.SetParent(parent.transform);
-        return go.AddComponent<T>();
-    }
-
-    static GameObject BulletPrefab<T>() where T : AbstractBullet
+    internal static GameObject BulletPrefab<T>() where T : AbstractBullet
     {
         var prefab = EngineHost.CreatePrefab(typeof(T).Name);
         prefab.AddComponent<Rigidbody2D>();
@@ -30,22 +23,17 @@ public class CombatTests : EngineTest
         return prefab;
     }
 
-    static WeaponItem Weapon(float range, int damage, int clip, GameObject bullet = null)
-    {
-        var w = ScriptableObject.CreateInstance<WeaponItem>();
-        Set(w, "range", range); Set(w, "damage", damage); Set(w, "accuracy", 100); Set(w, "ammoInClip", clip);
-        Set(w, "bulletPrefab", bullet); Set(w, "bulletSpeed", 10f); Set(w, "bulletLifeTime", 2f);
-        Set(w, "weaponIcon", Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero));
-        return w;
-    }
+    internal static WeaponItem Weapon(float range, int damage, int clip, GameObject bullet = null) =>
+        Asset<WeaponItem>("range", range, "damage", damage, "accuracy", 100, "ammoInClip", clip, "bulletPrefab", bullet, "bulletSpeed", 10f, "bulletLifeTime", 2f,
+            "weaponIcon", Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero));
 
-    static CharacterBehaviour Survivor(WeaponItem weapon, ArmorItem armour = null)
+    internal static CharacterBehaviour Survivor(WeaponItem weapon, ArmorItem armour = null, int health = 100)
     {
         var go = new GameObject("survivor");
         go.AddComponent<AIPath>(); go.AddComponent<CircleCollider2D>(); go.AddComponent<AudioSource>();
         var survivor = go.AddComponent<CharacterBehaviour>();
         Set(survivor, "startWeapon", weapon);
-        survivor.AssignCharacter(new Character(new CharacterIdentity { FirstName = "Ann" }, new CharacterStats(100, 100, 5, 5, 5, 0)));
+        survivor.AssignCharacter(new Character(new CharacterIdentity { FirstName = "Ann" }, new CharacterStats(health, 100, 5, 5, 5, 0)));
         if (armour != null) new ArmorInstance { ArmorType = armour }.Equip(survivor);
         go.AddComponent<AttackExecuter>(); go.AddComponent<EnemyAttackBehaviour>();
         return survivor;
@@ -94,9 +82,7 @@ public class CombatTests : EngineTest
     {
         CharacterBehaviour survivor = null; StupidEnemy zombie = null; SpriteRenderer swing = null; WeaponItem bat = null;
         Load(() => {
-            var armour = ScriptableObject.CreateInstance<ArmorItem>();
-            Set(armour, "armorValue", 5); Set(armour, "blockAmount", 20);
-            survivor = Survivor(bat = Weapon(0, 10, 0), armour);
+            survivor = Survivor(bat = Weapon(0, 10, 0), Asset<ArmorItem>("armorValue", 5, "blockAmount", 20));
             Set(Child<MeleeAttackRepresentation>(survivor), "swingRenderer", swing = Child<SpriteRenderer>(survivor));
             zombie = Zombie(0.5f, 1000, 0);
         });
@@ -105,7 +91,7 @@ public class CombatTests : EngineTest
         var stats = survivor.Character.Stats;
         Assert.Equal(80, stats.CurrentHealth);
         Assert.Null(stats.ArmorSlot);
-        Assert.InRange((int)zombie.GetType().GetField("health", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(zombie), 900, 960);
+        Assert.InRange(Get<int>(zombie, "health"), 900, 960);
         Assert.Same(bat.WeaponIcon, swing.sprite);
         EngineHost.Run(9);
         Assert.True(survivor == null && zombie != null);

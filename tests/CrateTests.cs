@@ -5,6 +5,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using ZENRIVAN.Games.RA.Game.CrateSystem;
 using ZENRIVAN.Games.RA.Game.RewardSystem;
+using static GameScene;
 using static RewardTests;
 
 public class CrateTests : EngineTest

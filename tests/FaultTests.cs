@@ -1,29 +1,19 @@
 using System.Linq;
-using System.Reflection;
-using Pathfinding;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static CombatTests;
+using static GameScene;
 
 public class FaultTests : EngineTest
 {
-    static CharacterBehaviour Survivor(WeaponItem weapon = null)
-    {
-        var go = new GameObject("survivor");
-        go.AddComponent<AIPath>(); go.AddComponent<CircleCollider2D>(); go.AddComponent<AudioSource>();
-        var survivor = go.AddComponent<CharacterBehaviour>();
-        Set(survivor, "startWeapon", weapon);
-        survivor.AssignCharacter(new Character(new CharacterIdentity(), new CharacterStats(1000, 100, 5, 5, 5, 0)));
-        return survivor;
-    }
-
     /// <summary>A group heal gives healPerSecond each second and stops after its duration.</summary>
     [Fact]
     public void GroupHealHealsPerSecondForItsDuration()
     {
         CharacterBehaviour survivor = null; GroupHealSpawner spawner = null;
         EngineHost.RegisterScene("heal", () => {
-            survivor = Survivor();
+            survivor = Survivor(null, health: 1000);
             var prefab = EngineHost.CreatePrefab("heal");
             var heal = prefab.AddComponent<GroupHeal>();
             Set(heal, "duration", 2f); Set(heal, "healPerSecond", 50f); Set(heal, "characterMask", (LayerMask)1);
@@ -46,21 +36,11 @@ public class FaultTests : EngineTest
     public void InaccurateShotsStrayToBothSides()
     {
         CharacterBehaviour survivor = null;
-        EngineHost.RegisterScene("shots", () => {
-            new GameObject("prestige").AddComponent<PrestigeManager>();
-            var bullet = EngineHost.CreatePrefab("bullet");
-            bullet.AddComponent<Rigidbody2D>(); bullet.AddComponent<CircleCollider2D>(); bullet.AddComponent<Bullet>();
-            var gun = ScriptableObject.CreateInstance<WeaponItem>();
-            Set(gun, "range", 20f); Set(gun, "ammoInClip", 10); Set(gun, "bulletPrefab", bullet);
-            survivor = Survivor(gun);
-            survivor.gameObject.AddComponent<AttackExecuter>();
-        });
-        SceneManager.LoadScene("shots");
+        Load(() => survivor = Survivor(Asset<WeaponItem>("range", 20f, "ammoInClip", 10, "bulletPrefab", BulletPrefab<Bullet>())));
         EngineHost.Frame();
 
         for (int i = 0; i < 100; i++) survivor.GetComponent<AttackExecuter>().ExecuteRangedAttack(new Vector2(10, 0), 20, 10, 0);
-        var field = typeof(AbstractBullet).GetField("direction", BindingFlags.Instance | BindingFlags.NonPublic);
-        var sides = Object.FindObjectsOfType<Bullet>().Select(b => ((Vector3)field.GetValue(b)).y).ToArray();
+        var sides = Object.FindObjectsOfType<Bullet>().Select(b => Get<Vector3>(b, "direction").y).ToArray();
         Assert.Equal(100, sides.Length);
         Assert.Contains(sides, y => y > 0.01f);
         Assert.Contains(sides, y => y < -0.01f);
@@ -70,15 +50,12 @@ public class FaultTests : EngineTest
     [Fact]
     public void HighscoreStaysTheHighestAndItsBadgeShowsOnlyForANewOne()
     {
-        GameScene.Register();
         foreach (var points in new[] { 500L, 200L, 500L })
         {
-            SceneManager.LoadScene("Game");
-            EngineHost.Frame();
-            GameScene.StartButton.onClick.Invoke();
+            StartGame();
             GameSessionStatsFactory.Instance.AddPoints(points);
-            GameScene.Manager.GameOver();
-            Assert.Equal(("500", points == 500), (GameScene.HighscoreText.text, GameScene.HighscoreBadge.activeSelf));
+            Manager.GameOver();
+            Assert.Equal(("500", points == 500), (HighscoreText.text, HighscoreBadge.activeSelf));
         }
     }
 }

@@ -2,7 +2,6 @@ using ChartboostSDK;
 using SYMETRO.Ads;
 using SYMETRO.Ads.AdPlatforms;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 using static GameScene;
 using SaveFile = SYMETRO.SaveX.SaveFactory.SaveFile;
@@ -14,21 +13,20 @@ public class GameOverTests : EngineTest
     public void TheScreenShowsTheGameAndNewGameReloadsBehindTheLoadingScreen()
     {
         Random.InitState(2);
-        Register();
-        SceneManager.LoadScene("Game");
-        var ads = new GameObject("Ads");
-        ads.SetActive(false);
-        Set(ads.AddComponent<AdController>(), "platforms", new AbstractAdPlatform[] { ScriptableObject.CreateInstance<ChartboostPlatform>() });
-        ads.AddComponent<ManagedInterstitialAdController>();
-        ads.SetActive(true);
-        SaveFile.SetInt("games_since_last_int_ad", 12);
-        EngineHost.Frame();
-        StartButton.onClick.Invoke();
+        StartGame(() =>
+        {
+            var ads = new GameObject("Ads");
+            ads.SetActive(false);
+            Set(ads.AddComponent<AdController>(), "platforms", new AbstractAdPlatform[] { ScriptableObject.CreateInstance<ChartboostPlatform>() });
+            ads.AddComponent<ManagedInterstitialAdController>();
+            ads.SetActive(true);
+            SaveFile.SetInt("games_since_last_int_ad", 12);
+        });
         EngineHost.Run(2);
         GameSessionStats stats = null;
         Manager.GameLost += () => stats = GameSessionStatsFactory.Instance;
-        for (int i = 0; i < 20; i++) PlaceZombie(new Vector3(i % 5 - 2, i / 5 - 2, 0));
-        for (int i = 0; i < 5000 && stats == null; i++) EngineHost.Frame();
+        PlaceHorde();
+        RunUntil(() => stats != null, 100);
 
         Assert.True(GameOver.GetComponent<Animator>().GetBool("open"));
         Assert.True(stats.Kills > 0 && stats.LootedScrap > 0);

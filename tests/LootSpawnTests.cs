@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 using static GameScene;
 
@@ -12,11 +11,7 @@ public class LootSpawnTests : EngineTest
     [Fact]
     public void WavesSpawnScrapAndPartsOnFreePointsAndCrowbarsFromWaveTwo()
     {
-        Register();
-        SceneManager.LoadScene("Game");
-        Set(Object.FindObjectOfType<CrowbarItemSpawner>(), "crowbarBaseProbability", 1f);
-        EngineHost.Frame();
-        StartButton.onClick.Invoke();
+        StartGame(() => Set(Object.FindObjectOfType<CrowbarItemSpawner>(), "crowbarBaseProbability", 1f));
         Assert.Equal((7, 2, 0), (Count("Scrap"), Count("Parts"), Count("Crowbar")));
         Assert.Equal(7, LootSpawner.AvailableScrap);
 

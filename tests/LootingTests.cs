@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static GameScene;
@@ -8,23 +7,13 @@ using Amount = GameBalance.GameEconomyAmount;
 
 public class LootingTests : EngineTest
 {
-    static void Click(Vector3 at)
-    {
-        EngineHost.MousePosition = Camera.main.WorldToScreenPoint(at);
-        EngineHost.ClickMouse(0);
-        EngineHost.Frame();
-    }
-
     // A clicked scrap item pays prestige-scaled scrap and points once, counts as found and shows its number;
     // survivors loot scrap by themselves but leave crowbars to the player.
     [Fact]
     public void ClickedAndSurvivorLootPaysPrestigeScaledAmounts()
     {
         Random.InitState(3);
-        Register();
-        SceneManager.LoadScene("Game");
-        Set(Object.FindObjectOfType<CrowbarItemSpawner>(), "crowbarBaseProbability", 1f);
-        EngineHost.Frame();
+        StartGame(() => Set(Object.FindObjectOfType<CrowbarItemSpawner>(), "crowbarBaseProbability", 1f), start: false);
         var balance = GameBalance.Instance;
         balance.AddAmount(new Amount { Scrap = 1000, Parts = 50 });
         Prestige.Prestige();

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -17,16 +16,9 @@ public class PrestigeTests : EngineTest
         var part = go.AddComponent<BadgePartRepresentation>();
         Set(part, "badgeLevel", go.AddComponent<T>());
         Set(part, "colorablePart", go.AddComponent<Image>());
-        Set(part, "badgeStates", states.Select(s => new State { Enabled = true, BadgeLevel = s.level, Color = Color(s.color) }).ToArray());
+        Set(part, "badgeStates", states.Select(s => new State { Enabled = true, BadgeLevel = s.level, Color = Asset<BadgeColor>("color", s.color) }).ToArray());
         go.SetActive(true);
         return go.GetComponent<Image>();
-    }
-
-    static BadgeColor Color(Color c)
-    {
-        var asset = ScriptableObject.CreateInstance<BadgeColor>();
-        Set(asset, "color", c);
-        return asset;
     }
 
     // Prestiging pays its cost once affordable (the button shakes then), raises the kept level, scales damage,
@@ -39,10 +31,10 @@ public class PrestigeTests : EngineTest
         SceneManager.LoadScene("Game");
         var button = new GameObject("Prestige button").AddComponent<Animator>();
         button.gameObject.AddComponent<ShakeIfPrestigeAvailable>();
-        var prestigeBadge = Badge<PrestigeBadgeLevel>((1, UnityEngine.Color.red), (0, UnityEngine.Color.gray));
-        var userBadge = Badge<UserBadgeLevel>((5, UnityEngine.Color.yellow), (1, UnityEngine.Color.gray), (3, UnityEngine.Color.red));
+        var prestigeBadge = Badge<PrestigeBadgeLevel>((1, Color.red), (0, Color.gray));
+        var userBadge = Badge<UserBadgeLevel>((5, Color.yellow), (1, Color.gray), (3, Color.red));
         EngineHost.Run(1);
-        Assert.Equal((UnityEngine.Color.gray, UnityEngine.Color.gray), (prestigeBadge.color, userBadge.color));
+        Assert.Equal((Color.gray, Color.gray), (prestigeBadge.color, userBadge.color));
 
         var balance = GameBalance.Instance;
         balance.AddAmount(new Amount { Scrap = 1000, Parts = 49 });
@@ -58,12 +50,11 @@ public class PrestigeTests : EngineTest
         ScriptableObject.CreateInstance<LevelRewardType>().ProvideReward(new RewardArguments { Amount = 3 });
         StartButton.onClick.Invoke();
         var zombie = PlaceZombie(Object.FindObjectOfType<CharacterBehaviour>().Position + Vector3.right * 0.5f);
-        var health = typeof(StupidEnemy).GetField("health", BindingFlags.Instance | BindingFlags.NonPublic);
-        for (int i = 0; i < 200 && (int)health.GetValue(zombie) == 150; i++) EngineHost.Frame();
-        var damage = 150 - (int)health.GetValue(zombie);
+        for (int i = 0; i < 200 && Get<int>(zombie, "health") == 150; i++) EngineHost.Frame();
+        var damage = 150 - Get<int>(zombie, "health");
         Assert.True(damage > 0 && damage % 11 == 0, "damage " + damage);
         EngineHost.Run(1);
-        Assert.Equal((UnityEngine.Color.red, UnityEngine.Color.red), (prestigeBadge.color, userBadge.color));
+        Assert.Equal((Color.red, Color.red), (prestigeBadge.color, userBadge.color));
 
         Restart();
         SceneManager.LoadScene("Game");

@@ -1,4 +1,3 @@
-using System.Reflection;
 using AppAdvisory.VSRATE;
 using UnityEngine;
 using UnityEngine.SceneManagement;

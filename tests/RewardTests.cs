@@ -1,27 +1,17 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using ZENRIVAN.Games.RA.Game.CrateSystem;
 using ZENRIVAN.Games.RA.Game.RewardSystem;
+using static GameScene;
 using Weighted = RewardBundleDefinition.WeightedRewardDefinition;
 
 public class RewardTests : EngineTest
 {
-    internal static T Asset<T>(params object[] fields) where T : ScriptableObject =>
-        (T)ScriptableObject.CreateInstance(typeof(T), a => { for (int i = 0; i < fields.Length; i += 2) Set(a, (string)fields[i], fields[i + 1]); });
-
     internal static T Reward<T>(string name, params object[] fields) where T : AbstractRewardType =>
         Asset<T>(fields.Concat(new object[] { "rewardName", "reward/" + name, "rewardNamePlural", "reward/" + name + "_plural" }).ToArray());
-
-    internal static GameObject Child(GameObject parent, string name)
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent.transform);
-        return go;
-    }
 
     static RewardDisplayGraphic Graphic(GameObject go)
     {

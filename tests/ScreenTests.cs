@@ -1,10 +1,10 @@
 using System.Linq;
-using System.Reflection;
 using Com.LuisPedroFonseca.ProCamera2D;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static GameScene;
 
 public class ScreenTests : EngineTest
 {
@@ -99,8 +99,7 @@ public class ScreenTests : EngineTest
     [Fact]
     public void TickerRunsThroughAndHidesAndHighlightPulses()
     {
-        var messages = ScriptableObject.CreateInstance<LiveTickerMessages>();
-        Set(messages, "messages", new[] { "one", "two", "three" });
+        var messages = Asset<LiveTickerMessages>("messages", new[] { "one", "two", "three" });
         Transform highlight = null;
         var ticker = Load(() =>
         {
@@ -145,9 +144,9 @@ public class ScreenTests : EngineTest
             foreach (var c in new[] { "green", "orange", "red" }) Set(state, c + "Panel", new Sprite { name = c });
             Set(t, "pointerContainer", arrows = new GameObject("Arrows").transform); Set(t, "pointerPrefab", prefab);
             prefab.AddComponent<Button>();
-            var go = new GameObject("Survivor", typeof(Pathfinding.AIPath), typeof(CharacterBehaviour)) { transform = { position = new Vector3(20, 0, 0) } };
-            (survivor = go.GetComponent<CharacterBehaviour>()).AssignCharacter(new Character(new CharacterIdentity(), new CharacterStats(100, 10, 1, 1, 1, 1)));
-            return go.AddComponent<TrackTarget>();
+            survivor = WalkingSurvivor();
+            survivor.transform.position = new Vector3(20, 0, 0);
+            return survivor.gameObject.AddComponent<TrackTarget>();
         });
         EngineHost.Frame();
         var arrow = arrows.GetChild(0);

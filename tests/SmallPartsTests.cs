@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static GameScene;
 
 public class SmallPartsTests : EngineTest
 {
@@ -15,8 +15,7 @@ public class SmallPartsTests : EngineTest
     public void WeaponCategoryGivesTheHighestStepReachedAndPixelTexturesKeepTheirPixels()
     {
         var weapons = new[] { 5, 1, 10 }.ToDictionary(l => l, l => ScriptableObject.CreateInstance<WeaponItem>());
-        var category = ScriptableObject.CreateInstance<WeaponCategory>();
-        Set(category, "progressionDefinition", weapons.Select(w => new WeaponProgressionLevel { upgradeLevel = w.Key, weaponItem = w.Value }).ToArray());
+        var category = Asset<WeaponCategory>("progressionDefinition", weapons.Select(w => new WeaponProgressionLevel { upgradeLevel = w.Key, weaponItem = w.Value }).ToArray());
         Assert.Equal(new[] { 1, 1, 1, 5, 5, 10, 10 }.Select(l => weapons[l]), new[] { -3, 0, 4, 5, 9, 10, 99 }.Select(category.WeaponForLevel));
         Set(category, "progressionDefinition", new[] { new WeaponProgressionLevel { upgradeLevel = 3, weaponItem = weapons[5] } });
         Assert.Null(category.WeaponForLevel(2));

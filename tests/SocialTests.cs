@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using SYMETRO.Social;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -10,12 +9,6 @@ using Xunit;
 
 public class SocialTests : EngineTest
 {
-    public SocialTests()
-    {
-        foreach (var type in new[] { typeof(SocialAccess), typeof(SocialPlatformFactory) })
-            type.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-    }
-
     static string Logged(Action action)
     {
         var (log, console) = (new StringWriter(), Console.Out);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using SYMETRO.Sound;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -40,9 +39,8 @@ public class SoundTests : EngineTest
         AudioSource source = null; CharacterBehaviour survivor = null;
         EngineHost.RegisterScene("Ambient", () =>
         {
-            var go = new GameObject("Survivor", typeof(Pathfinding.AIPath));
-            survivor = go.AddComponent<CharacterBehaviour>();
-            survivor.AssignCharacter(new Character(new CharacterIdentity(), new CharacterStats(100, 10, 1, 1, 1, 1)));
+            survivor = WalkingSurvivor();
+            var go = survivor.gameObject;
             source = go.AddComponent<AudioSource>();
             var player = go.AddComponent<AmbientSoundPlayer>();
             Set(player, "ambientSound", sound);

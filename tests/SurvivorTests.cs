@@ -1,8 +1,6 @@
 using System.Linq;
-using System.Reflection;
 using SYMETRO.SaveX.SaveFactory;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 using static GameScene;
 using Amount = GameBalance.GameEconomyAmount;
@@ -12,15 +10,10 @@ public class SurvivorTests : EngineTest
     static float Scrap => GameBalance.Instance.ScrapBalance.Amount;
     static int Count => GameSettingsFactory.Instance.Characters.Length;
 
-    static void StartGame(int shelterLevel)
+    static void StartWithShelter(int shelterLevel)
     {
         CryptedSaveFile.SetInt("upgrade_shelter", shelterLevel);
-        Register();
-        SceneManager.LoadScene("Game");
-        foreach (var zombie in Object.FindObjectsOfType<StupidEnemy>()) Object.Destroy(zombie.gameObject);
-        EngineHost.Frame();
-        StartButton.onClick.Invoke();
-        EngineHost.Frame();
+        StartGame(withoutZombies: true, frameAfterStart: true);
     }
 
     static void Kill(int n)
@@ -41,7 +34,7 @@ public class SurvivorTests : EngineTest
     [Fact]
     public void BuyingASurvivorPaysForItAndSpawnsItOnASpawnPoint()
     {
-        StartGame(0);
+        StartWithShelter(0);
         Assert.Equal("4 / 4", CapacityText.text);
         Kill(2);
         Assert.Equal(0, Buy());
@@ -55,8 +48,7 @@ public class SurvivorTests : EngineTest
         {
             Assert.Contains(s.Position, spawns);
             var id = s.Character.Identity;
-            var names = (string[])typeof(CountryInformation).GetField("lastNames", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(id.Country);
-            Assert.Contains(id.LastName, names);
+            Assert.Contains(id.LastName, Get<string[]>(id.Country, "lastNames"));
             Assert.False(string.IsNullOrEmpty(id.FirstName));
         }
         Assert.Equal(30, Buy(30));
@@ -69,7 +61,7 @@ public class SurvivorTests : EngineTest
     [Fact]
     public void SurvivorCostFollowsTheShelterLevel()
     {
-        StartGame(3);
+        StartWithShelter(3);
         Kill(1);
         Assert.Equal(30, Buy(30));
         GameBalance.Instance.AddAmount(new Amount { Parts = 56 });

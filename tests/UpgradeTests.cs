@@ -8,13 +8,6 @@ using Amount = GameBalance.GameEconomyAmount;
 
 public class UpgradeTests : EngineTest
 {
-    static T Add<T>(GameObject go = null, params object[] fields) where T : Component
-    {
-        var c = (go ?? new GameObject(typeof(T).Name)).AddComponent<T>();
-        for (int i = 0; i < fields.Length; i += 2) Set(c, (string)fields[i], fields[i + 1]);
-        return c;
-    }
-
     /// <summary>An upgrade toggle opens its upgradable's panel (locked, upgradable, maxed); Upgrade pays and raises the level, fails without parts, and unlocks the usable locked to it.</summary>
     [Fact]
     public void UpgradeTogglesOpenThePanelWhereUpgradesArePaid()
@@ -33,9 +26,7 @@ public class UpgradeTests : EngineTest
         foreach (var h in holders) Set(panel, h.Key, h.Value);
         Add<UpgradeGUI>(null, "upgradables", new[] { Shelter, Tv }, "upgradePanel", panel);
         var tile = EngineHost.CreatePrefab("Upgrade toggle");
-        var background = new GameObject("Background");
-        background.transform.SetParent(tile.transform);
-        Add<UpgradeCategoryButton>(tile, "background", background.AddComponent<Image>(), "toggle", tile.AddComponent<Toggle>());
+        Add<UpgradeCategoryButton>(tile, "background", Child(tile, "Background").AddComponent<Image>(), "toggle", tile.AddComponent<Toggle>());
         tile.AddComponent<Animator>();
         var list = Add<ToggleGroup>();
         Add<UpgradeToggleManager>(null, "target", list.transform, "togglePrefab", tile, "pageAnimator", Add<Animator>());

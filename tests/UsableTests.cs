@@ -1,30 +1,13 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static GameScene;
 
 public class UsableTests : EngineTest
 {
-    static void StartGame(System.Action added = null)
-    {
-        Register();
-        SceneManager.LoadScene("Game");
-        added?.Invoke();
-        foreach (var zombie in Object.FindObjectsOfType<StupidEnemy>()) Object.Destroy(zombie.gameObject);
-        EngineHost.Frame();
-        StartButton.onClick.Invoke();
-        EngineHost.Frame();
-    }
-
-    static void Click(float x, float y)
-    {
-        EngineHost.MousePosition = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0));
-        EngineHost.ClickMouse(0);
-        EngineHost.Frame();
-    }
+    static void Click(float x, float y) => GameScene.Click(new Vector3(x, y));
 
     static void Use(IPositionValidator validator, UnityAction<Vector3> ability, float x = 0, float y = 0)
     {
@@ -32,13 +15,6 @@ public class UsableTests : EngineTest
         onUse.AddListener(ability);
         Object.FindObjectOfType<UsableManager>().ActivateUsable(Add<EventBasedUsable>(null, "requiredAmountOfTokens", 1, "tokenType", HealTokens, "positionValidator", validator, "onUse", onUse));
         Click(x, y);
-    }
-
-    static T Add<T>(GameObject go, params object[] fields) where T : Component
-    {
-        var c = (go ?? new GameObject(typeof(T).Name)).AddComponent<T>();
-        for (int i = 0; i < fields.Length; i += 2) Set(c, (string)fields[i], fields[i + 1]);
-        return c;
     }
 
     static GameObject Prefab(out Animator animator)
@@ -59,7 +35,7 @@ public class UsableTests : EngineTest
     [Fact]
     public void AChosenHealHealsTheWeakestWoundedSurvivorInReach()
     {
-        StartGame(() => Toggles.gameObject.AddComponent<SelectFirstAvailableToggleOnEnable>());
+        StartGame(() => Toggles.gameObject.AddComponent<SelectFirstAvailableToggleOnEnable>(), withoutZombies: true, frameAfterStart: true);
         var toggle = Toggles.GetComponentsInChildren<Toggle>().Single();
         Assert.True(toggle.isOn);
         HealBundle.addTokens();
@@ -89,7 +65,7 @@ public class UsableTests : EngineTest
 
         EngineHost.Reset();
         Restart();
-        StartGame();
+        StartGame(withoutZombies: true, frameAfterStart: true);
         Assert.Equal("1", TokensText.text);
     }
 
@@ -97,7 +73,7 @@ public class UsableTests : EngineTest
     [Fact]
     public void AbilitiesDoWhatTheySayWhereTheyAreUsed()
     {
-        StartGame();
+        StartGame(withoutZombies: true, frameAfterStart: true);
         HealBundle.addTokens();
         HealBundle.addTokens();
         var s = Object.FindObjectsOfType<CharacterBehaviour>();

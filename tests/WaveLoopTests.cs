@@ -1,30 +1,19 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using GameAnalyticsSDK;
 using GooglePlayGames;
-using SYMETRO.Social;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 using static GameScene;
 
 public class WaveLoopTests : EngineTest
 {
-    static void Play()
-    {
-        Random.InitState(1);
-        Register();
-        SceneManager.LoadScene("Game");
-        EngineHost.Frame();
-        StartButton.onClick.Invoke();
-    }
-
     // A started wave counts down, is won when its time runs out, and the panel counts down to the next wave.
     [Fact]
     public void AWaveCountsDownIsWonAndThePanelStartsTheNext()
     {
-        Play();
+        Random.InitState(1);
+        StartGame();
         var won = new List<int>();
         Manager.WaveWon += won.Add;
         EngineHost.Run(5.5f);
@@ -46,15 +35,14 @@ public class WaveLoopTests : EngineTest
     [Fact]
     public void AGameWhoseSurvivorsAllDieIsLostSavedAndReported()
     {
-        foreach (var type in new[] { typeof(SocialAccess), typeof(SocialPlatformFactory) })
-            type.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         MaxWaveReachedInformation.SetMaxReachedWaveNum(3);
-        Play();
+        Random.InitState(1);
+        StartGame();
         int lost = 0; long points = 0;
         Manager.GameLost += () => { lost++; points = GameSessionStatsFactory.Instance.Points; };
         EngineHost.Run(20.1f);
-        for (int i = 0; i < 20; i++) PlaceZombie(new Vector3(i % 5 - 2, i / 5 - 2, 0));
-        for (int i = 0; i < 5000 && lost == 0; i++) EngineHost.Frame();
+        PlaceHorde();
+        RunUntil(() => lost != 0, 100);
         EngineHost.Run(1);
 
         Assert.Equal(1, lost);
