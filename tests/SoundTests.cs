@@ -34,7 +34,7 @@ public class SoundTests : EngineTest
     public void AmbientSoundWaitsItsDelayAndStartsOverWhenTheSurvivorIsHurt()
     {
         var sound = ScriptableObject.CreateInstance<VariableSound>();
-        sound.Clips = new[] { Clip("groan", 1) };
+        sound.Clips = new[] { Clip("groan", 5) };
         sound.PlayIn3D = true;
         AudioSource source = null; CharacterBehaviour survivor = null;
         EngineHost.RegisterScene("Ambient", () =>

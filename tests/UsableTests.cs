@@ -119,6 +119,9 @@ public class UsableTests : EngineTest
         Use(null, _ => strike.LaunchUltimateAirstrike());
         EngineHost.Run(2);
         Assert.Equal(2, GameSessionStatsFactory.Instance.Kills);
+        var last = Object.FindObjectOfType<StupidEnemy>();
+        last.transform.position = new Vector3(60, 60, 0);
+        last.StopMoving(10);
 
         var warning = ScriptableObject.CreateInstance<VariableSound>();
         warning.Clips = new[] { AudioClip.Create("siren", 100, 1, 1000, false) };
