@@ -48,6 +48,17 @@ public abstract class EngineTest : IDisposable
     }
 
     /// <summary>
+    /// What the action writes to the log.
+    /// </summary>
+    protected static string Logged(Action action)
+    {
+        var (log, console) = (new StringWriter(), Console.Out);
+        Console.SetOut(log);
+        try { action(); } finally { Console.SetOut(console); }
+        return log.ToString();
+    }
+
+    /// <summary>
     /// A new object of the given name under the parent.
     /// </summary>
     protected static GameObject Child(GameObject parent, string name)

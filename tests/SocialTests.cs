@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using SYMETRO.Social;
 using UnityEngine;
@@ -9,14 +8,6 @@ using Xunit;
 
 public class SocialTests : EngineTest
 {
-    static string Logged(Action action)
-    {
-        var (log, console) = (new StringWriter(), Console.Out);
-        Console.SetOut(log);
-        try { action(); } finally { Console.SetOut(console); }
-        return log.ToString();
-    }
-
     // Signing in lets a score reach its mapped leaderboard, which is then shown, and achievements unlock.
     [Fact]
     public void SigningInReportsScoresToMappedBoardsAndUnlocksAchievements()

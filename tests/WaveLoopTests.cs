@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using GameAnalyticsSDK;
-using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 using static GameScene;
@@ -51,8 +50,6 @@ public class WaveLoopTests : EngineTest
         Assert.True(points > 0);
         Restart();
         Assert.Equal((points, 3), (GameHighscore.LoadHighscore(), MaxWaveReachedInformation.MaxReachedWaveNum));
-        long reported = 0;
-        PlayGamesPlatform.Instance.LoadScores("GPLAY_HIGHSCORE_LEADERBOARD_ID", s => reported = s.Single().value);
-        Assert.Equal(points, reported);
+        Assert.Matches(@"Leaderboards: \S+ " + points + @"\s*$", Logged(SYMETRO.Social.SocialAccess.Instance.ShowLeaderboards));
     }
 }
