@@ -94,7 +94,12 @@ public static class GameScene
         return b;
     }
 
-    static RectTransform NewScreen(string name, Transform parent) => Go(name, parent).AddComponent<RectTransform>();
+    static RectTransform NewScreen(string name, Transform parent, bool active = true)
+    {
+        var screen = Go(name, parent);
+        screen.SetActive(active);
+        return screen.AddComponent<RectTransform>();
+    }
 
     static ItemWaveProgression Key(int wave, float share) => new ItemWaveProgression { wave = wave, percentage = share };
 
@@ -147,7 +152,7 @@ public static class GameScene
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
         Go("EventSystem").AddComponent<EventSystem>();
-        Prestige = Add<PrestigeManager>(Go("Prestige"), "baseCost", new Amount { Scrap = 1000, Parts = 50 });
+        Prestige = Add<PrestigeManager>(Go("Prestige"), "baseCost", new Amount { Parts = 50 });
 
         var canvas = Go("Canvas").transform;
         var panel = Go("Next wave panel", canvas);
@@ -197,8 +202,8 @@ public static class GameScene
         toggles.AddComponent<ToggleGroup>();
         Toggles = Add<UsableToggleGenerator>(toggles, "emptyPrefab", emptyTile, "togglePrefab", togglePrefab, "listedUsables", new Usable[] { Heal });
         var tutorial = NewScreen("Tutorial", canvas);
-        UI = Add<UIFacade>(Go("UI"), "hudTransform", hud, "tutorialTransform", tutorial, "upgradeTransform", NewScreen("Upgrade", canvas),
-            "nightTransform", NewScreen("Night", canvas), "crateTransform", NewScreen("Crates", canvas));
+        UI = Add<UIFacade>(Go("UI"), "hudTransform", hud, "tutorialTransform", tutorial, "upgradeTransform", NewScreen("Upgrade", canvas, false),
+            "nightTransform", NewScreen("Night", canvas, false), "crateTransform", NewScreen("Crates", canvas, false));
         StartButton = NewButton("Start", tutorial, UI.ShowHud, Manager.InitialStartGame);
 
         var over = Go("Game over screen", canvas).transform;

@@ -14,11 +14,11 @@ public class BadgePartRepresentation: SerializedMonoBehaviour {
     [SerializeField]
     Image colorablePart;
 
-    void OnEnable() {
+    void Awake() {
         badgeLevel.BadgeLevelChanged += adjustRepresentation;
     }
 
-    void OnDisable() {
+    void OnDestroy() {
         if (badgeLevel != null) {
             badgeLevel.BadgeLevelChanged -= adjustRepresentation;
         }
@@ -37,7 +37,7 @@ public class BadgePartRepresentation: SerializedMonoBehaviour {
         // Throws when no state fits, because FirstOrDefault of a struct gives a null Color.
         colorablePart.DOColor(firstWithHigherLevel.Color.Color, 0.5f);
         
-        // Can disable this object, and OnDisable then unsubscribes it from later level changes.
+        // Can disable this object; it keeps listening, so a later level change shows it again.
         gameObject.SetActive(firstWithHigherLevel.Enabled);
     }
 

@@ -34,7 +34,7 @@ public class CurrencyLootBehaviour : AbstractTargetHandler<AbstractCurrencyLoot>
 
         // Only scrap counts toward the found-scrap total; parts and crates do not. An item another
         // survivor looted in this frame is not counted again.
-        if (target.Loot() && target is ScrapItem) _currencyLooter.ScrapLooted();
+        if (target.Loot() && target is ScrapItem && ((ScrapItem)target).GivesScrap) _currencyLooter.ScrapLooted();
         Destroy(target.gameObject);
     }
 

@@ -25,7 +25,7 @@ public class CurrencyLooter : MonoBehaviour, IScrapLootStats {
         var lootElement = LootAtPosition(clickedPosition);
         if (lootElement == null) return;
         // The clicked item is looted without being destroyed here.
-        if (lootElement.Loot() && lootElement is ScrapItem) ScrapLooted();
+        if (lootElement.Loot() && lootElement is ScrapItem && ((ScrapItem)lootElement).GivesScrap) ScrapLooted();
     }
 
     public void ScrapLooted() {

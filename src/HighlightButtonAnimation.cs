@@ -30,7 +30,7 @@ public class HighlightButtonAnimation : MonoBehaviour
         var image = GetComponent<Image>();
 		if (image)
 		{
-            // Color tween is not killed on re-enable, so the loops can stack.
+            image.DOKill();
             image.DOBlendableColor(endColor, duration).SetLoops(-1, LoopType.Yoyo);
         }
     }

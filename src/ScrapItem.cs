@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class ScrapItem : AbstractCurrencyLoot {
     [SerializeField] GameBalance.GameEconomyAmount currencyAmount;
+    public bool GivesScrap { get { return currencyAmount.Scrap > 0; } }
 
     protected override void lootImpl() {
         // The multiplied amount actually credited is what feeds the feedback, analytics and stats.

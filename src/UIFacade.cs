@@ -77,8 +77,10 @@ public sealed class UIFacade : MonoBehaviour
 
     public void ShowInstructions()
     {
-        // Only hides the HUD; the tutorial itself is never activated here.
         HideHud();
+        setInstructionsActivation(true);
+        tutorialTransform.DOKill();
+        tutorialTransform.DOScale(Vector3.one, 0.5f);
     }
 
     public void ShowUpgradeScreen()

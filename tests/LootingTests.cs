@@ -15,7 +15,7 @@ public class LootingTests : EngineTest
         Random.InitState(3);
         StartGame(() => Set(Object.FindObjectOfType<CrowbarItemSpawner>(), "crowbarBaseProbability", 1f), start: false);
         var balance = GameBalance.Instance;
-        balance.AddAmount(new Amount { Scrap = 1000, Parts = 50 });
+        balance.AddAmount(new Amount { Parts = 50 });
         Prestige.Prestige();
         StartButton.onClick.Invoke();
         Manager.StartNextWave();
@@ -35,5 +35,18 @@ public class LootingTests : EngineTest
         EngineHost.Frame();
         Assert.Equal(1f, balance.CrowbarBalance.Amount);
         Assert.Equal("+1", CrowbarWorldSpaceFeedback.Instance.GetComponentInChildren<Text>().text);
+    }
+
+    // Only items that give scrap count as found: a clicked parts item pays parts alone, and once the survivors
+    // have looted the rest, found is what was spawned.
+    [Fact]
+    public void OnlyScrapItemsCountAsFoundScrap()
+    {
+        Random.InitState(3);
+        StartGame(withoutZombies: true);
+        Click(Object.FindObjectsOfType<ScrapItem>().First(i => i.name.StartsWith("Parts")).Position);
+        Assert.Equal((2f, 0), (GameBalance.Instance.PartsBalance.Amount, Looter.AlreadyFoundScrap));
+        RunUntil(() => Object.FindObjectOfType<ScrapItem>() == null, 60);
+        Assert.Equal((true, Looter.ScrapAvailableInRound), (Object.FindObjectOfType<ScrapItem>() == null, Looter.AlreadyFoundScrap));
     }
 }

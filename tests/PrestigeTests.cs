@@ -37,14 +37,14 @@ public class PrestigeTests : EngineTest
         Assert.Equal((Color.gray, Color.gray), (prestigeBadge.color, userBadge.color));
 
         var balance = GameBalance.Instance;
-        balance.AddAmount(new Amount { Scrap = 1000, Parts = 49 });
+        balance.AddAmount(new Amount { Parts = 49 });
         Assert.False(button.GetBool("canPrestige"));
         Prestige.Prestige();
         Assert.Equal(0, Prestige.CurrentPrestigeLevel);
         balance.AddAmount(new Amount { Parts = 1 });
         Assert.True(button.GetBool("canPrestige"));
         Prestige.Prestige();
-        Assert.Equal((1, 0f, 0f, 2000L, 100L), (Prestige.CurrentPrestigeLevel, balance.ScrapBalance.Amount, balance.PartsBalance.Amount, Prestige.Cost.Scrap, Prestige.Cost.Parts));
+        Assert.Equal((1, 0f, 0f, 0L, 100L), (Prestige.CurrentPrestigeLevel, balance.ScrapBalance.Amount, balance.PartsBalance.Amount, Prestige.Cost.Scrap, Prestige.Cost.Parts));
         Assert.False(button.GetBool("canPrestige"));
 
         ScriptableObject.CreateInstance<LevelRewardType>().ProvideReward(new RewardArguments { Amount = 3 });
@@ -59,5 +59,28 @@ public class PrestigeTests : EngineTest
         Restart();
         SceneManager.LoadScene("Game");
         Assert.Equal((1, 4), (Prestige.CurrentPrestigeLevel, UserLevelFactory.Instance.Level));
+    }
+
+    // A badge part hidden below its level keeps listening, so it shows once prestige reaches that level in the same scene.
+    [Fact]
+    public void AHiddenBadgePartShowsWhenPrestigeReachesItsLevel()
+    {
+        StartGame(start: false);
+        var badge = new GameObject("Prestige badge");
+        var part = Child(badge, "Star");
+        part.SetActive(false);
+        var representation = part.AddComponent<BadgePartRepresentation>();
+        Set(representation, "badgeLevel", badge.AddComponent<PrestigeBadgeLevel>());
+        Set(representation, "colorablePart", part.AddComponent<Image>());
+        Set(representation, "badgeStates", new[] { new State { BadgeLevel = 0, Color = Asset<BadgeColor>("color", Color.gray) },
+            new State { Enabled = true, BadgeLevel = 2, Color = Asset<BadgeColor>("color", Color.red) } });
+        part.SetActive(true);
+        EngineHost.Run(1);
+        Assert.False(part.activeSelf);
+        GameBalance.Instance.AddAmount(new Amount { Parts = 150 });
+        Prestige.Prestige();
+        Prestige.Prestige();
+        EngineHost.Run(1);
+        Assert.Equal((2, true, Color.red), (Prestige.CurrentPrestigeLevel, part.activeSelf, part.GetComponent<Image>().color));
     }
 }

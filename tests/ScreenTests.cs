@@ -17,7 +17,8 @@ public class ScreenTests : EngineTest
         return made;
     }
 
-    // The facade shows one screen at a time: hidden ones tween away and switch off, shown ones scale back in.
+    // The facade shows one screen at a time: hidden ones tween away and switch off, shown ones scale back in,
+    // the instructions too once the HUD has hidden them.
     [Fact]
     public void FacadeSwitchesScreensWithItsTweens()
     {
@@ -47,6 +48,9 @@ public class ScreenTests : EngineTest
         EngineHost.Run(0.6f);
         Assert.Equal("crate", Shown());
         Assert.Equal(Vector3.one, screens[4].transform.localScale);
+        ui.ShowInstructions();
+        EngineHost.Run(0.6f);
+        Assert.Equal(("tutorial,crate", Vector3.one), (Shown(), screens[1].transform.localScale));
     }
 
     // Instruction pages follow their buttons, which stop at either end; the page system wraps around.
@@ -95,7 +99,8 @@ public class ScreenTests : EngineTest
         Assert.Equal("Item0,Item1,Item2", Active(items));
     }
 
-    // The ticker scrolls its messages through and hides; the highlight pulses scale and colour.
+    // The ticker scrolls its messages through and hides; the highlight pulses scale and colour, and a re-enable
+    // restarts both pulses rather than adding to them.
     [Fact]
     public void TickerRunsThroughAndHidesAndHighlightPulses()
     {
@@ -116,6 +121,10 @@ public class ScreenTests : EngineTest
         Assert.Equal(0f, highlight.GetComponent<Image>().color.g, 1);
         EngineHost.Run(1f);
         Assert.Equal(1f, highlight.localScale.x, 2);
+        highlight.gameObject.SetActive(false);
+        highlight.gameObject.SetActive(true);
+        EngineHost.Run(0.98f);
+        Assert.Equal(0f, highlight.GetComponent<Image>().color.g, 1);
 
         ticker.ShowTickerMessages(2);
         Assert.Equal(2, messages.Messages.Count(ticker.GetComponent<Text>().text.Contains));
