@@ -9,14 +9,16 @@ using State = BadgePartRepresentation.BadgeStateForLevel;
 
 public class PrestigeTests : EngineTest
 {
-    static Image Badge<T>(params (int level, Color color)[] states) where T : Component, IBadgeLevel
+    // A badge part on a child of the badge that holds its level.
+    static Image Badge<T>(params (int level, Color color, bool shown)[] states) where T : Component, IBadgeLevel
     {
-        var go = new GameObject("Badge");
+        var badge = new GameObject("Badge");
+        var go = Child(badge, "Part");
         go.SetActive(false);
         var part = go.AddComponent<BadgePartRepresentation>();
-        Set(part, "badgeLevel", go.AddComponent<T>());
+        Set(part, "badgeLevel", badge.AddComponent<T>());
         Set(part, "colorablePart", go.AddComponent<Image>());
-        Set(part, "badgeStates", states.Select(s => new State { Enabled = true, BadgeLevel = s.level, Color = Asset<BadgeColor>("color", s.color) }).ToArray());
+        Set(part, "badgeStates", states.Select(s => new State { Enabled = s.shown, BadgeLevel = s.level, Color = Asset<BadgeColor>("color", s.color) }).ToArray());
         go.SetActive(true);
         return go.GetComponent<Image>();
     }
@@ -31,8 +33,8 @@ public class PrestigeTests : EngineTest
         SceneManager.LoadScene("Game");
         var button = new GameObject("Prestige button").AddComponent<Animator>();
         button.gameObject.AddComponent<ShakeIfPrestigeAvailable>();
-        var prestigeBadge = Badge<PrestigeBadgeLevel>((1, Color.red), (0, Color.gray));
-        var userBadge = Badge<UserBadgeLevel>((5, Color.yellow), (1, Color.gray), (3, Color.red));
+        var prestigeBadge = Badge<PrestigeBadgeLevel>((1, Color.red, true), (0, Color.gray, true));
+        var userBadge = Badge<UserBadgeLevel>((5, Color.yellow, true), (1, Color.gray, true), (3, Color.red, true));
         EngineHost.Run(1);
         Assert.Equal((Color.gray, Color.gray), (prestigeBadge.color, userBadge.color));
 
@@ -66,15 +68,7 @@ public class PrestigeTests : EngineTest
     public void AHiddenBadgePartShowsWhenPrestigeReachesItsLevel()
     {
         StartGame(start: false);
-        var badge = new GameObject("Prestige badge");
-        var part = Child(badge, "Star");
-        part.SetActive(false);
-        var representation = part.AddComponent<BadgePartRepresentation>();
-        Set(representation, "badgeLevel", badge.AddComponent<PrestigeBadgeLevel>());
-        Set(representation, "colorablePart", part.AddComponent<Image>());
-        Set(representation, "badgeStates", new[] { new State { BadgeLevel = 0, Color = Asset<BadgeColor>("color", Color.gray) },
-            new State { Enabled = true, BadgeLevel = 2, Color = Asset<BadgeColor>("color", Color.red) } });
-        part.SetActive(true);
+        var part = Badge<PrestigeBadgeLevel>((0, Color.gray, false), (2, Color.red, true)).gameObject;
         EngineHost.Run(1);
         Assert.False(part.activeSelf);
         GameBalance.Instance.AddAmount(new Amount { Parts = 150 });
