@@ -12,8 +12,6 @@ public class AirstrikeLauncher : MonoBehaviour, IDamageDealer {
     [SerializeField] private float radius = 2f;
     [SerializeField] private int damage = 200;
 
-    public string Name { get { return "airstrike"; } }
-
     public void LaunchAirStrike(Vector3 position) {
         this.planeMover.FlyOver(position);
         StartCoroutine(this.dropBomb(position));

@@ -2,9 +2,4 @@
 /// An amount of one currency that can be added to and reports its changes.
 /// </summary>
 public interface IBalance {
-    float Amount { get; }
-
-    event System.Action<float> BalanceChanged;
-
-    void AddAmount(float amount);
 }

@@ -1,8 +1,5 @@
-using UnityEngine;
-
 /// <summary>
 /// Something in the world a character can go for.
 /// </summary>
 public interface ICharacterTarget {
-    Vector3 Position { get; }
 }

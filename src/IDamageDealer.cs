@@ -2,5 +2,4 @@
 /// Whatever hurt something: a character, a zombie, a nuke or an airstrike.
 /// </summary>
 public interface IDamageDealer {
-    string Name { get; }
 }

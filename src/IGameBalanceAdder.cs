@@ -2,5 +2,4 @@
 /// Adds scrap and parts and returns what was actually added.
 /// </summary>
 public interface IGameBalanceAdder {
-    GameBalance.GameEconomyAmount AddAmount(GameBalance.GameEconomyAmount amount);
 }

@@ -7,7 +7,5 @@ public interface IUsageToken
 {
     int AvailableTokens { get; }
 
-    event Action<IUsageToken> AvailableTokensChanged;
-
     bool UseTokens(int num);
 }

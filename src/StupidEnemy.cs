@@ -17,10 +17,6 @@ public class StupidEnemy : MonoBehaviour, IEnemy, IDamageDealer {
     private float stoppedUntil;
     private float nextAttackTime;
 
-    public string Name {
-        get { return "zombie"; }
-    }
-
     public Vector3 Position {
         get { return transform.position; }
     }

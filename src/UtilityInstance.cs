@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// A carried utility; it waits in the utility slot until the character uses it.
 /// </summary>
@@ -9,10 +7,6 @@ public class UtilityInstance : IEquipable {
     }
 
     public UtilityItem UtilityType { get; private set; }
-
-    public Sprite Icon {
-        get { return this.UtilityType.Icon; }
-    }
 
     public void Equip(CharacterBehaviour character) {
         character.Character.Stats.UtilitySlot = this;

@@ -6,12 +6,7 @@ using UnityEngine;
 [CreateAssetMenu(fileName = "Utility", menuName = "Equipment/Utility", order = 2)]
 public class UtilityItem : ScriptableObject {
 
-    [SerializeField] private Sprite icon;
     [SerializeField] private int healAmount;
-
-    public Sprite Icon {
-        get { return this.icon; }
-    }
 
     public int HealAmount {
         get { return this.healAmount; }

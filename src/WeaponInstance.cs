@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// One carried weapon and its clip.
@@ -9,10 +8,6 @@ public class WeaponInstance : IEquipable {
     public int CurrentAmmoInClip { get; private set; }
 
     public event Action hasShot;
-
-    public Sprite Icon {
-        get { return this.WeaponType.WeaponIcon; }
-    }
 
     /// <summary>
     /// Every equip loads a full clip.

@@ -10,7 +10,7 @@ using static RewardTests;
 
 public class CrateTests : EngineTest
 {
-    readonly LootCrateType wood = Crate("wood", 1, false, 5), steel = Crate("steel", 3600, true, 20);
+    readonly LootCrateType wood = Crate("wood", 1, 5), steel = Crate("steel", 3600, 20);
     readonly LootCrateManager crates = Asset<LootCrateManager>();
     readonly CrateRewardType crateReward;
     readonly LevelUpCratesBuilder levelUps;
@@ -19,8 +19,10 @@ public class CrateTests : EngineTest
     static float Parts => GameBalance.Instance.PartsBalance.Amount;
     static float Crowbars => GameBalance.Instance.CrowbarBalance.Amount;
 
-    static LootCrateType Crate(string id, long seconds, bool crowbar, float parts) => Asset<LootCrateType>("uniqueId", id, "openDurationInSeconds", seconds, "crowbarOpenable", crowbar,
+    static LootCrateType Crate(string id, long seconds, float parts) => Asset<LootCrateType>("uniqueId", id, "openDurationInSeconds", seconds,
         "styleDefinition", Asset<LootCrateStyleDefinition>(), "bundleDefinition", Asset<RewardBundleDefinition>("numOfRewards", 1, "forceAll", true, "_weightedRewards", new[] { Entry(Asset<PartsRewardType>(), parts) }));
+
+    static void Open(LootCrateInstance crate) => RewardRedeemerController.Instance.RedeemBundle(crate.Open());
 
     public CrateTests()
     {
@@ -40,7 +42,7 @@ public class CrateTests : EngineTest
         EngineHost.Frame();
     }
 
-    // A crate looted on the map unlocks after its time and opens once; a level-up crate opens at once; a crowbar opens a rewarded one.
+    // A crate looted on the map unlocks after its time and opens once; a level-up crate opens at once; a forced unlock opens a rewarded one.
     [Fact]
     public void ACrateUnlocksInItsTimeAndOpensOnce()
     {
@@ -48,29 +50,28 @@ public class CrateTests : EngineTest
         onMap.Loot();
         var crate = crates.Crates.Single();
         Assert.True(crate.IsLocked);
-        Assert.False(crates.Open(crate));
         crate.StartUnlock();
         Assert.True(crate.IsUnlocking);
-        Assert.False(crates.Open(crate));
         Thread.Sleep(1100);
-        Assert.True(crates.Open(crate));
-        Assert.False(crates.Open(crate));
+        Assert.True(crate.IsUnlocked);
+        Open(crate);
+        Assert.Null(crate.Open());
         Assert.Empty(crates.Crates);
         Assert.Equal(5, Parts);
 
         crates.AddCrate(new LootCrateInstance(levelUps.CrateForLevel(7)), false);
-        Assert.True(crates.Open(crates.Crates.Single()));
+        Assert.True(crates.Crates.Single().IsUnlocked);
+        Open(crates.Crates.Single());
         Assert.Equal(5 + 11, Parts);
 
         new RewardBundle(new[] { new Reward(new RewardDefinition { RewardType = crateReward, Arguments = { Amount = 1, ObjectArg = steel } }) }).Redeem();
         crates.AddCrate(new LootCrateInstance(wood), false);
         var (rewarded, plain) = (crates.Crates[0], crates.Crates[1]);
         Assert.True(rewarded.IsLocked);
-        Assert.False(crates.OpenWithCrowbar(rewarded));
-        GameBalance.Instance.CrowbarBalance.AddAmount(1);
-        Assert.False(crates.OpenWithCrowbar(plain));
-        Assert.True(crates.OpenWithCrowbar(rewarded));
-        Assert.Equal(new[] { 0f, 16f + 20f }, new[] { Crowbars, Parts });
+        rewarded.ForceUnlock();
+        Assert.True(rewarded.IsUnlocked);
+        Open(rewarded);
+        Assert.Equal(16f + 20f, Parts);
         Assert.Same(plain, crates.Crates.Single());
     }
 
@@ -80,13 +81,13 @@ public class CrateTests : EngineTest
     {
         crates.AddCrate(new LootCrateInstance(steel), true);
         crates.AddCrate(new LootCrateInstance(levelUps.CrateForLevel(10)), false);
-        crates.AddCrate(new LootCrateInstance(Crate("retired", 60, false, 1)), false);
+        crates.AddCrate(new LootCrateInstance(Crate("retired", 60, 1)), false);
 
         Restart();
         Set(crates, "crates", null);
         Assert.Equal(new[] { "steel", "lvlup-10" }, crates.Crates.Select(c => c.CrateType.UniqueId));
         Assert.InRange(crates.Crates[0].RemainingSeconds, 3590, 3600);
-        Assert.True(crates.Open(crates.Crates[1]));
+        Open(crates.Crates[1]);
         Assert.Equal(1, Crowbars);
         Assert.Equal(new[] { "steel", "wood" }, crates.Crates.Select(c => c.CrateType.UniqueId));
     }

@@ -19,9 +19,9 @@ namespace Facepunch.Steamworks
     /// </summary>
     public class Client : IDisposable
     {
-        public enum LeaderboardSortMethod { None, Ascending, Descending }
+        public enum LeaderboardSortMethod { None, Ascending }
 
-        public enum LeaderboardDisplayType { None, Numeric, TimeSeconds, TimeMilliSeconds }
+        public enum LeaderboardDisplayType { None, TimeMilliSeconds }
 
         /// <summary>Scores per board name, kept while the process runs (until EngineHost.Reset).</summary>
         internal static readonly Dictionary<string, List<Leaderboard.Entry>> Boards = new Dictionary<string, List<Leaderboard.Entry>>();
@@ -180,7 +180,6 @@ namespace Facepunch.Steamworks
 
     public class SteamFriend
     {
-        public string Name;
         public bool IsOnline;
     }
 

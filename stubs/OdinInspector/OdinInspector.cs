@@ -3,7 +3,7 @@ using System;
 
 namespace Sirenix.OdinInspector
 {
-    public enum ButtonSizes { Small = 0, Medium = 22, Large = 31, Gigantic = 62 }
+    public enum ButtonSizes { Small = 0 }
 
     /// <summary>Marks a method that the editor shows as a button; nothing calls it at run time.</summary>
     [AttributeUsage(AttributeTargets.Method)]

@@ -9,11 +9,9 @@ namespace Pathfinding
         Vector3 destination { get; set; }
         Action onSearchPath { get; set; }
         bool targetReached { get; }
-        bool reachedEndOfPath { get; }
         bool pathPending { get; }
         float maxSpeed { get; set; }
         bool isStopped { get; set; }
-        Vector3 position { get; }
         void SearchPath();
     }
 
@@ -42,7 +40,6 @@ namespace Pathfinding
         public bool isStopped { get; set; }
         public bool reachedEndOfPath { get; private set; }
         public bool targetReached => reachedEndOfPath;
-        public Vector3 position => transform.position;
         float IAstarAI.maxSpeed { get => maxSpeed; set => maxSpeed = value; }
 
         bool hasPath;

@@ -36,10 +36,6 @@ namespace UnityEngine
             set { m_Keys = new List<Keyframe>(value ?? new Keyframe[0]); m_Keys.Sort((x, y) => x.time.CompareTo(y.time)); }
         }
 
-        public int length => m_Keys.Count;
-
-        public Keyframe this[int index] => m_Keys[index];
-
         public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
 
         /// <summary>Returns the new key's index, or -1 when a key already sits at that time.</summary>

@@ -13,7 +13,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
 
         /// <summary>The first live enabled camera tagged "MainCamera", else the first live enabled camera.</summary>
         public static Camera main

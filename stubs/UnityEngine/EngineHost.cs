@@ -189,7 +189,7 @@ namespace UnityEngine
             bool want = active && c.awoken && !c.dying && !c.destroyed && (!(c is Behaviour b) || b.enabled);
             if (want && !c.isOn) { c.isOn = true; Call(c, "OnEnable"); }
             else if (!want && c.isOn) { c.isOn = false; Call(c, "OnDisable"); }
-            if (!active && c is MonoBehaviour mb) StopCoroutines(mb, null);
+            if (!active && c is MonoBehaviour mb) StopCoroutines(mb);
         }
 
         // ---- destroy ----
@@ -226,7 +226,7 @@ namespace UnityEngine
         static void Finish(Component c)
         {
             if (c.awoken) Call(c, "OnDestroy");
-            if (c is MonoBehaviour mb) StopCoroutines(mb, null);
+            if (c is MonoBehaviour mb) StopCoroutines(mb);
             c.destroyed = true;
         }
 
@@ -246,10 +246,10 @@ namespace UnityEngine
         }
 
         /// <summary>Stops the owner's coroutines (only the one started with routine, if given).</summary>
-        internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (var co in coroutines)
-                if (co.owner == (object)owner && (routine == null || co.routine == routine)) co.done = true;
+                if (co.owner == (object)owner) co.done = true;
         }
 
         static void RunCoroutines()

@@ -14,7 +14,6 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(typeof(Transform), name) { }
         public GameObject(string name, params Type[] components) : this(name) { foreach (var t in components) AddComponent(t); }
 

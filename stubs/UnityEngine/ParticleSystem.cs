@@ -15,30 +15,17 @@ namespace UnityEngine
             public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve(constant);
         }
 
-        [Serializable]
-        public struct MinMaxGradient
-        {
-            public Color color;
-            public MinMaxGradient(Color color) { this.color = color; }
-            public static implicit operator MinMaxGradient(Color color) => new MinMaxGradient(color);
-        }
-
         /// <summary>Settings live on the system; the module is a view on it, as in Unity.</summary>
         public struct MainModule
         {
             readonly ParticleSystem ps;
             internal MainModule(ParticleSystem ps) { this.ps = ps; }
             public float duration { get => ps.m_Duration; set => ps.m_Duration = value; }
-            public bool loop { get => ps.m_Loop; set => ps.m_Loop = value; }
-            public MinMaxCurve startLifetime { get => ps.m_StartLifetime; set => ps.m_StartLifetime = value; }
-            public MinMaxGradient startColor { get => ps.m_StartColor; set => ps.m_StartColor = value; }
-            public int maxParticles { get => ps.m_MaxParticles; set => ps.m_MaxParticles = value; }
         }
 
         [SerializeField] float m_Duration = 5f;
         [SerializeField] bool m_Loop = true;
         [SerializeField] MinMaxCurve m_StartLifetime = 5f;
-        [SerializeField] MinMaxGradient m_StartColor = Color.white;
         [SerializeField] int m_MaxParticles = 1000;
         [NonSerialized] readonly List<float> deaths = new List<float>();
         [NonSerialized] bool playing;
@@ -59,7 +46,6 @@ namespace UnityEngine
 
         /// <summary>A system that does not loop stops playing once its duration has passed.</summary>
         public bool isPlaying => playing && (m_Loop || Time.time - playStart < m_Duration);
-        public bool isStopped => !isPlaying && particleCount == 0;
 
         public void Play() => Play(true);
 
@@ -68,22 +54,6 @@ namespace UnityEngine
             if (!isPlaying) playStart = Time.time;
             playing = true;
             if (withChildren) ForChildren(p => p.Play(false));
-        }
-
-        public void Stop() => Stop(true);
-
-        public void Stop(bool withChildren)
-        {
-            playing = false;
-            if (withChildren) ForChildren(p => p.Stop(false));
-        }
-
-        public void Clear() => Clear(true);
-
-        public void Clear(bool withChildren)
-        {
-            Alive.Clear();
-            if (withChildren) ForChildren(p => p.Clear(false));
         }
 
         public void Emit(int count)

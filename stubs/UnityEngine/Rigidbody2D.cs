@@ -5,7 +5,6 @@ namespace UnityEngine
     public sealed class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public Vector2 position => transform.position;
     }
 
     public class Collision2D
@@ -14,9 +13,6 @@ namespace UnityEngine
         public Collider2D collider { get; internal set; }
         /// <summary>This object's collider.</summary>
         public Collider2D otherCollider { get; internal set; }
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public struct RaycastHit2D
@@ -25,9 +21,5 @@ namespace UnityEngine
         public Vector2 point { get; internal set; }
         public Vector2 normal { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody2D rigidbody => collider != null ? collider.attachedRigidbody : null;
-
-        public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 }

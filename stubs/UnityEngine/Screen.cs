@@ -1,11 +1,9 @@
-// Stand-in for Unity's Screen (engine not available here). 1920x1080 until SetResolution changes it.
+// Stand-in for Unity's Screen (engine not available here): 1920x1080.
 namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width { get; private set; } = 1920;
-        public static int height { get; private set; } = 1080;
-
-        public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
+        public static int width { get; } = 1920;
+        public static int height { get; } = 1080;
     }
 }

@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine.Advertisements
 {
-    public enum ShowResult { Failed, Skipped, Finished }
+    public enum ShowResult { Failed, Finished }
 
     public class ShowOptions
     {
@@ -30,8 +30,6 @@ namespace UnityEngine.Advertisements
         public static bool IsReady(string placementId) => isInitialized;
 
         public static void Show() => Show(null, null);
-        public static void Show(string placementId) => Show(placementId, null);
-        public static void Show(ShowOptions showOptions) => Show(null, showOptions);
 
         /// <summary>A show before Initialize fails.</summary>
         public static void Show(string placementId, ShowOptions showOptions)

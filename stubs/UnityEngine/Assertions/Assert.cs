@@ -1,19 +1,6 @@
-// Stand-in for Unity's UnityEngine.Assertions (engine not available here): a failed check throws.
-using System;
-
+// Stand-in for Unity's UnityEngine.Assertions (engine not available here): the game's files name the
+// namespace in a using but call nothing in it, so Assert is an empty shell.
 namespace UnityEngine.Assertions
 {
-    public class AssertionException : Exception
-    {
-        public AssertionException(string message) : base(message) { }
-    }
-
-    public static class Assert
-    {
-        public static void IsTrue(bool condition, string message = null) { if (!condition) throw new AssertionException(message ?? "Value was False"); }
-        public static void IsNotNull(object value, string message = null)
-        {
-            if (value == null || (value is Object o && o == null)) throw new AssertionException(message ?? "Value was Null");
-        }
-    }
+    public static class Assert { }
 }

@@ -2,7 +2,7 @@
 namespace UnityEngine.EventSystems
 {
     public interface IEventSystemHandler { }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerClickHandler : IEventSystemHandler { }
 
     /// <summary>Messages are protected virtual here so that subclasses override rather than hide them.</summary>
     public class UIBehaviour : MonoBehaviour
@@ -12,25 +12,9 @@ namespace UnityEngine.EventSystems
         public virtual bool IsActive() => isActiveAndEnabled;
     }
 
-    public class BaseEventData
-    {
-        readonly EventSystem eventSystem;
-        public BaseEventData(EventSystem eventSystem) { this.eventSystem = eventSystem; }
-        public GameObject selectedObject
-        {
-            get => eventSystem != null ? eventSystem.currentSelectedGameObject : null;
-            set { if (eventSystem != null) eventSystem.SetSelectedGameObject(value); }
-        }
-    }
+    public class BaseEventData { }
 
-    public class PointerEventData : BaseEventData
-    {
-        public enum InputButton { Left, Right, Middle }
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public InputButton button;
-        public Vector2 position;
-        public GameObject pointerPress;
-    }
+    public class PointerEventData : BaseEventData { }
 
     /// <summary>
     /// No raycasting here: IsPointerOverGameObject answers pointerOverGameObject, which the host sets
@@ -40,13 +24,10 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get; set; }
         public bool pointerOverGameObject;
-        public GameObject currentSelectedGameObject { get; private set; }
 
         protected override void OnEnable() { current = this; }
         protected override void OnDisable() { if (current == this) current = null; }
 
         public bool IsPointerOverGameObject() => pointerOverGameObject;
-        public bool IsPointerOverGameObject(int pointerId) => pointerOverGameObject;
-        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
     }
 }

@@ -20,12 +20,7 @@ namespace UnityEngine
         }
 
         public static ILocalUser localUser => Active.localUser;
-        public static void ReportScore(long score, string board, Action<bool> callback) => Active.ReportScore(score, board, callback);
-        public static void ReportProgress(string achievementID, double progress, Action<bool> callback) => Active.ReportProgress(achievementID, progress, callback);
-        public static void LoadScores(string leaderboardID, Action<IScore[]> callback) => Active.LoadScores(leaderboardID, callback);
         public static void LoadAchievements(Action<IAchievement[]> callback) => Active.LoadAchievements(callback);
-        public static void ShowLeaderboardUI() => Active.ShowLeaderboardUI();
-        public static void ShowAchievementsUI() => Active.ShowAchievementsUI();
     }
 }
 
@@ -59,7 +54,7 @@ namespace UnityEngine.SocialPlatforms
         public void ReportScore(long score, string board, Action<bool> callback)
         {
             if (!user.authenticated) { callback?.Invoke(false); return; }
-            scores.Add(new Score(this) { leaderboardID = board, value = score, userID = user.id, date = DateTime.Now });
+            scores.Add(new Score { leaderboardID = board, value = score, userID = user.id, date = DateTime.Now });
             callback?.Invoke(true);
         }
 
@@ -74,7 +69,7 @@ namespace UnityEngine.SocialPlatforms
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
             if (!user.authenticated) { callback?.Invoke(false); return; }
-            if (!achievements.TryGetValue(achievementID, out var a)) achievements[achievementID] = a = new Achievement(this) { id = achievementID };
+            if (!achievements.TryGetValue(achievementID, out var a)) achievements[achievementID] = a = new Achievement { id = achievementID };
             a.percentCompleted = Math.Max(a.percentCompleted, progress);
             a.lastReportedDate = DateTime.Now;
             callback?.Invoke(true);
@@ -82,8 +77,8 @@ namespace UnityEngine.SocialPlatforms
 
         public void LoadAchievements(Action<IAchievement[]> callback) => callback?.Invoke(achievements.Values.ToArray<IAchievement>());
         public void LoadAchievementDescriptions(Action<IAchievementDescription[]> callback) => callback?.Invoke(new IAchievementDescription[0]);
-        public IAchievement CreateAchievement() => new Achievement(this);
-        public ILeaderboard CreateLeaderboard() => new Leaderboard(this);
+        public IAchievement CreateAchievement() => new Achievement();
+        public ILeaderboard CreateLeaderboard() => new Leaderboard();
 
         public void LoadScores(ILeaderboard board, Action<bool> callback)
         {
@@ -101,57 +96,32 @@ namespace UnityEngine.SocialPlatforms
             public LocalUser(Local platform) { this.platform = platform; }
             public string userName => "Local User";
             public string id => "0";
-            public bool isFriend => false;
-            public UserState state => UserState.Online;
-            public Texture2D image => null;
-            public IUserProfile[] friends => new IUserProfile[0];
             public bool authenticated { get; set; }
-            public bool underage => false;
             public void Authenticate(Action<bool> callback) => platform.Authenticate(this, callback);
-            public void Authenticate(Action<bool, string> callback) => platform.Authenticate(this, callback);
-            public void LoadFriends(Action<bool> callback) => platform.LoadFriends(this, callback);
         }
 
         class Score : IScore
         {
-            readonly Local platform;
-            public Score(Local platform) { this.platform = platform; }
             public string leaderboardID { get; set; }
             public long value { get; set; }
             public DateTime date { get; set; }
             public string formattedValue => value.ToString();
             public string userID { get; set; }
             public int rank { get; set; }
-            public void ReportScore(Action<bool> callback) => platform.ReportScore(value, leaderboardID, callback);
         }
 
         class Achievement : IAchievement
         {
-            readonly Local platform;
-            public Achievement(Local platform) { this.platform = platform; }
             public string id { get; set; }
             public double percentCompleted { get; set; }
             public bool completed => percentCompleted >= 100.0;
-            public bool hidden => false;
             public DateTime lastReportedDate { get; set; }
-            public void ReportProgress(Action<bool> callback) => platform.ReportProgress(id, percentCompleted, callback);
         }
 
         class Leaderboard : ILeaderboard
         {
-            readonly Local platform;
-            public Leaderboard(Local platform) { this.platform = platform; }
-            public void SetUserFilter(string[] userIDs) { }
-            public void LoadScores(Action<bool> callback) => platform.LoadScores(this, callback);
-            public bool loading => false;
             public string id { get; set; }
-            public UserScope userScope { get; set; }
-            public Range range { get; set; }
-            public TimeScope timeScope { get; set; }
-            public IScore localUserScore => scores?.FirstOrDefault(s => s.userID == platform.user.id);
-            public uint maxRange => (uint)(scores?.Length ?? 0);
             public IScore[] scores { get; set; }
-            public string title => id;
         }
     }
 }

@@ -13,9 +13,7 @@ namespace UnityEngine.UI
         {
             public string text;
             public Sprite image;
-            public OptionData() { }
             public OptionData(string text) { this.text = text; }
-            public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
         }
 
         [Serializable] public class DropdownEvent : UnityEvent<int> { }

@@ -4,9 +4,6 @@ namespace UnityEngine.UI
 {
     public class ScrollRect : EventSystems.UIBehaviour
     {
-        public RectTransform content;
-        public bool horizontal = true;
-        public bool vertical = true;
         public float horizontalNormalizedPosition;
         public float verticalNormalizedPosition;
 

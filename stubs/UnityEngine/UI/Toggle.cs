@@ -11,7 +11,6 @@ namespace UnityEngine.UI
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
 
-        public Graphic graphic;
         [SerializeField] ToggleGroup m_Group;
         [SerializeField] bool m_IsOn;
         public ToggleEvent onValueChanged = new ToggleEvent();

@@ -5,6 +5,5 @@ namespace SYMETRO.Social.Archivements
     /// </summary>
     public interface IArchivementUnlocker
     {
-        void UnlockArchivement(string identifier, float progress = 1);
     }
 }

@@ -5,10 +5,8 @@ namespace ZENRIVAN.Games.RA.Game.CrateSystem {
     /// </summary>
     public interface ILootCrateType {
         RewardBundle DrawBundle(string additionalPayload);
-        string TypeName { get; }
         long OpenDurationInSeconds { get; }
         string UniqueId { get; }
         LootCrateStyleDefinition StyleDefinition { get; }
-        bool CrowbarOpenable { get; }
     }
 }

@@ -36,38 +36,8 @@ namespace ZENRIVAN.Games.RA.Game.CrateSystem {
             save();
         }
 
-        /// <summary>
-        /// Opens an unlocked crate once and redeems its bundle through the redeemer, which shows
-        /// the rewards; a locked or opened crate gives false.
-        /// </summary>
-        public bool Open(LootCrateInstance crate, Action<RewardBundle> callback = null) {
-            if (!crate.IsUnlocked || crate.WasOpened) return false;
-
-            // Removed first, so the save written when the crate reports its opening leaves it out.
-            loadedCrates.Remove(crate);
-            var bundle = crate.Open();
-
-            GameAnalyticsHelper.ItemType = "crate";
-            GameAnalyticsHelper.ItemId = crate.CrateType.UniqueId;
-            RewardRedeemerController.Instance.RedeemBundle(bundle, callback);
-            return true;
-        }
-
-        /// <summary>
-        /// Spends one crowbar to unlock and open a crowbar-openable crate at once.
-        /// </summary>
-        public bool OpenWithCrowbar(LootCrateInstance crate, Action<RewardBundle> callback = null) {
-            var crowbars = GameBalance.Instance.CrowbarBalance;
-            if (!crate.CrateType.CrowbarOpenable || crate.WasOpened || crowbars.Amount < 1) return false;
-
-            crowbars.AddAmount(-1);
-            GameAnalyticsHelper.Resource(GameAnalyticsSDK.GAResourceFlowType.Sink,
-                "crowbars", 1, "crate", crate.CrateType.UniqueId);
-            crate.ForceUnlock();
-            return Open(crate, callback);
-        }
-
         private void onCrateStateChanged(LootCrateInstance crate) {
+            if (crate.WasOpened) loadedCrates.Remove(crate);
             save();
         }
 

@@ -11,9 +11,6 @@ namespace ZENRIVAN.Games.RA.Game.CrateSystem {
         private string uniqueId;
 
         [SerializeField]
-        private string typeName;
-
-        [SerializeField]
         private long openDurationInSeconds;
 
         [SerializeField]
@@ -22,9 +19,6 @@ namespace ZENRIVAN.Games.RA.Game.CrateSystem {
         [SerializeField]
         private LootCrateStyleDefinition styleDefinition;
 
-        [SerializeField]
-        private bool crowbarOpenable;
-
         /// <summary>
         /// The payload is not used: every crate of this type draws from the same definition.
         /// </summary>
@@ -32,10 +26,8 @@ namespace ZENRIVAN.Games.RA.Game.CrateSystem {
             return RewardBundle.CreateFromDefintion(bundleDefinition);
         }
 
-        public string TypeName => typeName;
         public long OpenDurationInSeconds => openDurationInSeconds;
         public string UniqueId => uniqueId;
         public LootCrateStyleDefinition StyleDefinition => styleDefinition;
-        public bool CrowbarOpenable => crowbarOpenable;
     }
 }
