@@ -95,10 +95,11 @@ public abstract class AbstractUsableToggleGenerator : MonoBehaviour
     {
         foreach (Transform child in transform)
         {
-            // Deferred destroy: old children still count in GetComponentsInChildren this frame, so
-            // an old toggle can be chosen first.
             Destroy(child.gameObject);
         }
+
+        // Destroy is deferred; detached, the old toggles no longer count in GetComponentsInChildren.
+        transform.DetachChildren();
     }
 
     protected void createToggleForUsable(Usable u)

@@ -30,6 +30,11 @@ public class ActivatableCostDisplay : MonoBehaviour
 
     private void OnDestroy()
     {
+        if (gameManager != null)
+        {
+            gameManager.WaveStarted -= UpdateCost;
+        }
+
         if (activatable == null)
         {
             return;

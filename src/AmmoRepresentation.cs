@@ -21,6 +21,7 @@ public class AmmoRepresentation : MonoBehaviour {
     void listenToWeapon(WeaponInstance obj) {
         
         // The argument is unused; the weapon is read from the equipped slot instead.
+        if (weapon != null) weapon.hasShot -= updateAmmo;
         weapon = charStats.WeaponItemSlot;
         weapon.hasShot += updateAmmo;
         // The ammo bar shows only for weapons whose range is not 0.

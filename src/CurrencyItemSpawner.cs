@@ -22,8 +22,8 @@ public class CurrencyItemSpawner : MonoBehaviour {
     public Transform[] PossibleSpawnPoints { get { return possibleSpawnPoints; } }
 
     void SpawnScrapItems(int amount) {
-        // Set before spawning, so it can be higher than what was placed if free points ran out.
-        AvailableScrap = amount;
+        // Only as many as there are free points are placed.
+        AvailableScrap = Math.Min(amount, PossibleSpawnPoints.Count(t => t.childCount == 0));
         createItems(amount, scrapPrefabs);
     }
 

@@ -34,7 +34,8 @@ public sealed class RemainingTimeDisplay : MonoBehaviour
 
     private void OnEnable()
     {
-        text.DOColor(Color.white, 0.5f);
+        // Looked up here, as the first OnEnable runs before Start sets text.
+        GetComponent<Text>().DOColor(Color.white, 0.5f);
     }
 
     private void InstanceOnWaveStarted(int i)

@@ -100,6 +100,8 @@ public class SurvivorManager : MonoBehaviour, ICost
             int survivorsToRemove = -missingSurvivors;
             GameSettingsFactory.Instance.RemoveCharacters(survivorsToRemove);
         }
+
+        NumbersChanged?.Invoke();
     }
 
     /// <summary>

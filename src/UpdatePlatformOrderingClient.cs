@@ -52,6 +52,8 @@ public class UpdatePlatformOrderingClient : MonoBehaviour
         {
             Debug.LogWarning("Couldn't pull platform order: " + request.error);
         }
+
+        request.Dispose();
     }
 
     private void overridePlatformOrder(PlatformOrderDTO order)

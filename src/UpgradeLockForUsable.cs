@@ -21,6 +21,12 @@ public class UpgradeLockForUsable : MonoBehaviour {
         SetupUpgradable();
     }
 
+    private void OnDestroy() {
+        if (upgradable != null) {
+            upgradable.WasUpgraded -= UpgradableOnWasUpgraded;
+        }
+    }
+
     private void SetupUpgradable() {
         Upgradable.WasUpgraded += UpgradableOnWasUpgraded;
         // Fires once at start so listeners get the current status.

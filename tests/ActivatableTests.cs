@@ -16,6 +16,7 @@ public class ActivatableTests : EngineTest
         EngineHost.RegisterScene("game", () => {
             var camera = new GameObject("camera") { tag = "MainCamera" }.AddComponent<Camera>();
             camera.transform.position = new Vector3(0, 0, -10);
+            new GameObject("Prestige").AddComponent<PrestigeManager>();
             new GameObject("game").AddComponent<RAGameManager>();
             var input = new GameObject("input");
             input.AddComponent<WorldMouseClicker>(); input.AddComponent<ActivatablesActivator>();
@@ -55,5 +56,10 @@ public class ActivatableTests : EngineTest
         Assert.True(popup.GetBool("visible"));
         EngineHost.Run(3.1f);
         Assert.False(popup.GetBool("visible"));
+
+        // A destroyed cost display no longer updates on a wave start.
+        Object.Destroy(popup.gameObject);
+        EngineHost.Frame();
+        Object.FindObjectOfType<RAGameManager>().StartWave(2);
     }
 }

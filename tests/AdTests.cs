@@ -20,16 +20,17 @@ public class AdTests : EngineTest
 
     static void Ads(params AbstractAdPlatform[] platforms) => Set(new GameObject("Ads").AddComponent<AdController>(), "platforms", platforms);
 
-    // Each ad watched on the TV grants scrap and parts by the TV level once; with no ad ready the TV hides and grants nothing.
+    // Each ad watched on the TV grants scrap and parts by the TV level once; with no rewarded ad ready the TV hides and grants nothing.
     [Fact]
     public void WatchingTvGrantsScrapAndPartsByTvLevelOncePerAd()
     {
+        var unity = Asset<UnityAdPlatform>("priority", 0);
         Upgradable tv = null;
         GameObject screen = null;
         Button button = null;
         EngineHost.RegisterScene("tv", () =>
         {
-            Ads(chartboost);
+            Ads(chartboost, unity);
             BuildDisplay();
             new GameObject("Prestige").AddComponent<PrestigeManager>();
             var go = new GameObject("TV");
@@ -53,7 +54,15 @@ public class AdTests : EngineTest
             Assert.Equal(new[] { 15f * ad, 1f * ad }, new[] { balance.ScrapBalance.Amount, balance.PartsBalance.Amount });
         }
 
-        chartboost.Priority = 0;
+        // A video raises complete, dismiss and close, and is reported once.
+        var reports = new List<bool>();
+        chartboost.ShowRewardedAd(reports.Add);
+        EngineHost.Frame();
+        Assert.Equal(new[] { true }, reports);
+
+        // Unity Ads has its default placement ready but not the rewarded one.
+        (chartboost.Priority, unity.Priority) = (0, 1);
+        UnityEngine.Advertisements.Advertisement.EmptyPlacements.Add("rewardedVideo");
         AdController.Instance.UpdateWeightedPlatforms();
         EngineHost.Frame();
         Assert.False(screen.activeSelf);

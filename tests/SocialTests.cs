@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using SYMETRO.Social;
 using UnityEngine;
@@ -32,7 +33,7 @@ public class SocialTests : EngineTest
         Assert.Equal(new[] { "first_night:True", "wave_10:False" }, achievements.Select(a => a.id + ":" + a.completed).OrderBy(s => s));
     }
 
-    // The Steam client keeps scores on its leaderboards and achievements, and its overlay shows the user and the board.
+    // The Steam client keeps scores on its leaderboards and achievements, and its overlay shows the user and the board; without Steam they fail.
     [Fact]
     public void SteamClientKeepsScoresAndShowsItsOverlay()
     {
@@ -42,17 +43,37 @@ public class SocialTests : EngineTest
         Assert.True(steam.localUser.authenticated);
         Assert.Equal(Environment.UserName, steam.localUser.userName);
 
-        var reported = false;
-        steam.ReportScore(1500, "weekly", ok => reported = ok);
+        // Two boards asked for at once each get their own score.
+        var reported = new List<bool>();
+        steam.ReportScore(1500, "weekly", reported.Add);
+        steam.ReportScore(700, "daily", reported.Add);
         EngineHost.Run(0.1f);
-        Assert.True(reported);
-        var scores = Logged(() => { steam.LoadScores("weekly", null); EngineHost.Run(0.1f); });
-        Assert.Contains($"1. {Environment.UserName} (1500)", scores);
+        Assert.Equal(new[] { true, true }, reported);
+        Assert.Equal("1500 1", Scores(steam, "weekly"));
+        Assert.Equal("700 1", Scores(steam, "daily"));
         steam.ReportProgress("first_night", 100, null);
         Assert.Contains("first_night", SteamManager.SteamClient.Achievements.Unlocked);
 
         var overlay = Logged(() => EngineHost.Frame());
         Assert.Contains("Username: " + Environment.UserName, overlay);
         Assert.Contains("leaderBoard.IsValid: True", overlay);
+
+        // Without Steam running, scores and achievements fail without throwing.
+        Facepunch.Steamworks.Client.SteamRunning = false;
+        SceneManager.LoadScene("steam");
+        steam = SteamManager.Instance;
+        steam.ReportScore(1500, "weekly", reported.Add);
+        EngineHost.Run(0.1f);
+        Assert.False(reported[2]);
+        Assert.Equal("", Scores(steam, "weekly"));
+        steam.ReportProgress("first_night", 100, null);
+    }
+
+    static string Scores(ISocialPlatform steam, string board)
+    {
+        IScore[] scores = null;
+        steam.LoadScores(board, s => scores = s);
+        EngineHost.Run(0.1f);
+        return string.Join(", ", scores.Select(s => s.formattedValue + " " + s.rank));
     }
 }

@@ -62,6 +62,9 @@ public class UsableTests : EngineTest
         Click(-4, 3);
         Assert.Equal(100f, hurt.CurrentHealth);
         Assert.Equal("1", TokensText.text);
+        Manager.StartNextWave();
+        EngineHost.Frame();
+        Assert.True(Toggles.GetComponentsInChildren<Toggle>().Single().isOn);
 
         EngineHost.Reset();
         Restart();

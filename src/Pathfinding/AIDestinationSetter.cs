@@ -29,7 +29,7 @@ namespace Pathfinding {
 		/// <summary>Updates the AI's destination every frame</summary>
 		void Update () {
 			// A null target leaves the last destination unchanged.
-			if (target != null) ai.destination = target.position;
+			if (target != null && ai != null) ai.destination = target.position;
 		}
 	}
 }

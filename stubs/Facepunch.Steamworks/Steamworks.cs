@@ -14,8 +14,8 @@ namespace Facepunch.Steamworks
     }
 
     /// <summary>
-    /// Valid once Config was set up. The user is this machine's user. Callbacks (leaderboards found,
-    /// scores added or fetched, server list done) are delivered on the next Update.
+    /// Valid once Config was set up, while Steam runs. The user is this machine's user. Callbacks
+    /// (leaderboards found, scores added or fetched, server list done) are delivered on the next Update.
     /// </summary>
     public class Client : IDisposable
     {
@@ -26,7 +26,10 @@ namespace Facepunch.Steamworks
         /// <summary>Scores per board name, kept while the process runs (until EngineHost.Reset).</summary>
         internal static readonly Dictionary<string, List<Leaderboard.Entry>> Boards = new Dictionary<string, List<Leaderboard.Entry>>();
 
-        static Client() { EngineHost.OnReset += () => Boards.Clear(); }
+        /// <summary>Whether Steam runs and is signed in on this machine; a client made while it is false is not valid.</summary>
+        public static bool SteamRunning = true;
+
+        static Client() { EngineHost.OnReset += () => { Boards.Clear(); SteamRunning = true; }; }
 
         internal readonly List<Action> pending = new List<Action>();
 
@@ -40,7 +43,7 @@ namespace Facepunch.Steamworks
 
         public Client(uint appId)
         {
-            IsValid = Config.Platform != null;
+            IsValid = Config.Platform != null && SteamRunning;
             Username = Environment.UserName;
             uint hash = 2166136261;
             foreach (var c in Username) hash = (hash ^ c) * 16777619;

@@ -9,7 +9,10 @@ namespace UnityEngine
         // Engine bookkeeping: Awake called, Start called, OnEnable called last (not OnDisable), being destroyed.
         internal bool awoken, started, isOn, dying;
 
-        public GameObject gameObject { get; internal set; }
+        internal GameObject owner;
+
+        /// <summary>Throws once the component is destroyed, as the engine does.</summary>
+        public GameObject gameObject { get => destroyed ? throw new MissingReferenceException("The " + GetType().Name + " has been destroyed but you are still trying to access it.") : owner; internal set => owner = value; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
@@ -20,6 +23,11 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>(bool includeInactive = false) => gameObject.GetComponentInParent<T>(includeInactive);
         public T[] GetComponentsInParent<T>(bool includeInactive = false) => gameObject.GetComponentsInParent<T>(includeInactive);
+    }
+
+    public class MissingReferenceException : System.Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public class Behaviour : Component

@@ -213,7 +213,7 @@ namespace UnityEngine
                 c.dying = true;
                 SyncComponent(c);
                 Finish(c);
-                c.gameObject.components.Remove(c);
+                c.owner.components.Remove(c);
             }
             else
             {

@@ -79,6 +79,9 @@ namespace UnityEngine
             EngineHost.Sync(gameObject);
         }
 
+        /// <summary>Makes every child a root object.</summary>
+        public void DetachChildren() { foreach (var child in children.ToArray()) child.SetParent(null); }
+
         internal void SetParentQuiet(Transform p, bool worldPositionStays)
         {
             if (ReferenceEquals(p, parentField)) return;

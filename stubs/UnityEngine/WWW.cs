@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient client = new HttpClient();
         readonly Task<(string text, string error)> request;
@@ -36,5 +36,8 @@ namespace UnityEngine
         public string text => isDone ? request.Result.text : "";
         public string error => isDone ? request.Result.error : null;
         public override bool keepWaiting => !isDone;
+
+        /// <summary>The answer is read in full when it comes, so no connection is left to release.</summary>
+        public void Dispose() { }
     }
 }

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using Facepunch.Steamworks;
 using System.Linq;
+using UnityEngine.SocialPlatforms.Impl;
 using Leaderboard = Facepunch.Steamworks.Leaderboard;
 
 namespace SYMETRO.Social
@@ -44,7 +45,8 @@ namespace SYMETRO.Social
             // Try to make steam init correctly for Unity, don't know why but it helps
             Facepunch.Steamworks.Config.ForUnity(Application.platform.ToString());
 
-            // Init steam
+            // Init steam; a client from an earlier enable is let go first.
+            if (SteamClient != null) SteamClient.Dispose();
             SteamClient = new Facepunch.Steamworks.Client(0);
 
             // If not valid, just disable steam integeration
@@ -77,12 +79,15 @@ namespace SYMETRO.Social
 
         void ISocialPlatform.LoadScores(string leaderboardID, System.Action<IScore[]> callback)
         {
-            Leaderboard.FetchScoresCallback call = (_success, _result) => { FetchedScoresCallback(_success, _result); };
+            Leaderboard.FetchScoresCallback call = (_success, _result) => {
+                FetchedScoresCallback(_success, _result);
+                if (callback != null) callback(_result.Select(r => (IScore)new Score(leaderboardID, r.Score, r.SteamId.ToString(), System.DateTime.Now, r.Score.ToString(), r.GlobalRank)).ToArray());
+            };
 
-            System.Action act = () => {
-                // Requests global entries in the range 0 to 100. The results are only written to
-                // the log.
-                leaderBoard.FetchScores(Leaderboard.RequestType.Global, 0, 100, call);
+            System.Action<Leaderboard> act = board => {
+                // Requests global entries in the range 0 to 100; with no board there are none.
+                if (board != null) board.FetchScores(Leaderboard.RequestType.Global, 0, 100, call);
+                else if (callback != null) callback(new IScore[0]);
             };
 
             // A new request overwrites this field, but any earlier coroutine keeps running.
@@ -92,18 +97,19 @@ namespace SYMETRO.Social
         void ISocialPlatform.ReportProgress(string achievementID, double progress, System.Action<bool> callback)
         {
             // Only the ID is used, so the achievement unlocks whatever the progress value is.
-            SteamClient.Achievements.Trigger(achievementID);
+            if (SteamClient != null) SteamClient.Achievements.Trigger(achievementID);
         }
 
         void ISocialPlatform.ReportScore(long score, string board, System.Action<bool> callback)
         {
-            Leaderboard.AddScoreCallback scoreSubmittedCallback = (bool success, Leaderboard.AddScoreResult result) => { callback(true); };
+            Leaderboard.AddScoreCallback scoreSubmittedCallback = (bool success, Leaderboard.AddScoreResult result) => { if (callback != null) callback(success); };
 
-            System.Action act = () =>
+            System.Action<Leaderboard> act = board =>
             {
                 // The cast to int wraps values outside its range, so 2147483648 is submitted as
                 // -2147483648.
-                leaderBoard.AddScore(true, (int)score, null, scoreSubmittedCallback);
+                if (board != null) board.AddScore(true, (int)score, null, scoreSubmittedCallback);
+                else if (callback != null) callback(false);
             };
 
             settingLeaderBoardRoutine = StartCoroutine(SetLeaderBoard(board, act));
@@ -123,20 +129,24 @@ namespace SYMETRO.Social
 
         /// <summary>
         /// Replaces leaderBoard only when the name differs from cachedBoard. Then it waits until
-        /// the board is valid and error-free, and runs callback one frame later.
+        /// the board is valid or in error, and runs callback one frame later with this request's
+        /// board, or with null when there is no client or the board is in error.
         /// </summary>
-        IEnumerator SetLeaderBoard(string leaderboardID, System.Action callback = null)
+        IEnumerator SetLeaderBoard(string leaderboardID, System.Action<Leaderboard> callback = null)
         {
-            if (leaderboardID != cachedBoard)
+            if (SteamClient != null && leaderboardID != cachedBoard)
             {
                 leaderBoard = SteamClient.GetLeaderboard(leaderboardID, Client.LeaderboardSortMethod.Ascending, Client.LeaderboardDisplayType.TimeMilliSeconds);
 
                 cachedBoard = leaderboardID;    
             }
 
+            // Kept for this request, so a later request for another board cannot swap it.
+            var board = SteamClient != null ? leaderBoard : null;
+
             // There is no timeout, so a board that never becomes valid keeps this coroutine
             // waiting forever.
-            while (!leaderBoard.IsValid || leaderBoard.IsError)
+            while (board != null && !board.IsValid && !board.IsError)
             {
                 yield return null;
             }
@@ -147,7 +157,7 @@ namespace SYMETRO.Social
             // callback is optional. With null, the routine only clears settingLeaderBoardRoutine.
             if (callback != null)
             {
-                callback();
+                callback(board != null && board.IsError ? null : board);
             }
 
             settingLeaderBoardRoutine = null;

@@ -1,6 +1,7 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements, service not available here): every placement is
-// ready once Initialize was called, and an ad shown plays through at once (ShowResult.Finished).
+// Stand-in for Unity Ads (UnityEngine.Advertisements, service not available here): every placement but
+// the empty ones is ready once Initialize was called, and an ad shown plays through at once (ShowResult.Finished).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine.Advertisements
 {
@@ -13,7 +14,10 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        static Advertisement() { EngineHost.OnReset += () => { isInitialized = false; gameId = null; testMode = false; }; }
+        static Advertisement() { EngineHost.OnReset += () => { isInitialized = false; gameId = null; testMode = false; EmptyPlacements.Clear(); }; }
+
+        /// <summary>Placements with no ad to show (null is the default one); only a test's own call adds one.</summary>
+        public static readonly HashSet<string> EmptyPlacements = new HashSet<string>();
 
         public static bool isInitialized { get; private set; }
         public static string gameId { get; private set; }
@@ -26,8 +30,8 @@ namespace UnityEngine.Advertisements
             isInitialized = true;
         }
 
-        public static bool IsReady() => isInitialized;
-        public static bool IsReady(string placementId) => isInitialized;
+        public static bool IsReady() => IsReady(null);
+        public static bool IsReady(string placementId) => isInitialized && !EmptyPlacements.Contains(placementId);
 
         public static void Show() => Show(null, null);
 

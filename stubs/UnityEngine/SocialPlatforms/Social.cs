@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.SocialPlatforms;
+using UnityEngine.SocialPlatforms.Impl;
 
 namespace UnityEngine
 {
@@ -100,16 +101,6 @@ namespace UnityEngine.SocialPlatforms
             public void Authenticate(Action<bool> callback) => platform.Authenticate(this, callback);
         }
 
-        class Score : IScore
-        {
-            public string leaderboardID { get; set; }
-            public long value { get; set; }
-            public DateTime date { get; set; }
-            public string formattedValue => value.ToString();
-            public string userID { get; set; }
-            public int rank { get; set; }
-        }
-
         class Achievement : IAchievement
         {
             public string id { get; set; }
@@ -123,5 +114,28 @@ namespace UnityEngine.SocialPlatforms
             public string id { get; set; }
             public IScore[] scores { get; set; }
         }
+    }
+}
+
+namespace UnityEngine.SocialPlatforms.Impl
+{
+    /// <summary>A score on a leaderboard; shown as its value unless another text is given.</summary>
+    public class Score : IScore
+    {
+        string formatted;
+
+        public Score() { }
+
+        public Score(string leaderboardID, long value, string userID, DateTime date, string formattedValue, int rank)
+        {
+            (this.leaderboardID, this.value, this.userID, this.date, formatted, this.rank) = (leaderboardID, value, userID, date, formattedValue, rank);
+        }
+
+        public string leaderboardID { get; set; }
+        public long value { get; set; }
+        public DateTime date { get; internal set; }
+        public string formattedValue => formatted ?? value.ToString();
+        public string userID { get; internal set; }
+        public int rank { get; internal set; }
     }
 }

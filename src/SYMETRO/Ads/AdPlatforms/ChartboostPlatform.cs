@@ -56,17 +56,19 @@ namespace SYMETRO.Ads.AdPlatforms
             // receives events.
             CleanupStaleListeners();
 
+            // Each handler removes all four first, so only the first event of an ad reports.
             Action <CBLocation, int> completedCallback = (CBLocation l, int r) =>
             {
+                CleanupStaleListeners();
                 onShowedAd(true);
             };
             Chartboost.didCompleteRewardedVideo += completedCallback;
             lastCompleteRewardCallback = completedCallback;
 
-            // A click also reports success, so onShowedAd can be called more than once for one ad.
-            // For example, a click followed by a close gives true and then false.
+            // A click also reports success.
             Action<CBLocation> clickCallback = l =>
             {
+                CleanupStaleListeners();
                 onShowedAd(true);
             };
 
@@ -75,6 +77,7 @@ namespace SYMETRO.Ads.AdPlatforms
 
             Action<CBLocation> dismissCallback = l =>
             {
+                CleanupStaleListeners();
                 onShowedAd(false);
             };
             Chartboost.didDismissRewardedVideo += dismissCallback;
@@ -82,6 +85,7 @@ namespace SYMETRO.Ads.AdPlatforms
 
             Action<CBLocation> closedCallback = l =>
             {
+                CleanupStaleListeners();
                 onShowedAd(false);
             };
 
@@ -93,7 +97,7 @@ namespace SYMETRO.Ads.AdPlatforms
 
         /// <summary>
         /// Only the complete handler is checked because ShowRewardedAd always sets all four
-        /// together. Handlers stay subscribed after the ad ends, until the next call removes them.
+        /// together.
         /// </summary>
         private void CleanupStaleListeners()
         {

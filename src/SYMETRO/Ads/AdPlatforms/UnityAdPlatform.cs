@@ -15,7 +15,7 @@ namespace SYMETRO.Ads.AdPlatforms
         public override bool IsInterestialLoaded => Advertisement.IsReady();
         public override bool BannersSupported => false;
         public override bool SupportsInterestials => true;
-        public override bool IsRewardedAdLoaded => IsInterestialLoaded;
+        public override bool IsRewardedAdLoaded => Advertisement.IsReady("rewardedVideo");
 
         public override bool SupportsRewardedAds => true;
 
