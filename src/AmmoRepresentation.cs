@@ -33,6 +33,6 @@ public class AmmoRepresentation : MonoBehaviour {
     void updateAmmo() {
         // The fraction of the clip still loaded; e.g. 3 of 12 fills 0.25. This assumes AmmoInClip
         // is not zero.
-        ammoFill.fillAmount = (float) weapon.CurrentAmmoInClip/ (float) weapon.WeaponType.AmmoInClip;
+        ammoFill.fillAmount = (float) weapon.CurrentAmmoInClip / weapon.WeaponType.AmmoInClip;
     }
 }

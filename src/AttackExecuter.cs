@@ -60,7 +60,7 @@ public class AttackExecuter : MonoBehaviour {
         }
 
         var hitObjects = Physics2D.OverlapCircleAll(this.transform.position, range);
-        var hitEnemies = hitObjects.Select(c => c.GetComponent<IEnemy>()).Where(c => c != null).Select(c => c).ToArray();
+        var hitEnemies = hitObjects.Select(c => c.GetComponent<IEnemy>()).Where(c => c != null).ToArray();
         this.mAttack.TrigerMeleeAttack();
 
         damage = calculatedDamage(damage);
@@ -127,7 +127,7 @@ public class AttackExecuter : MonoBehaviour {
         var weapon = this.myCharacter.Stats.WeaponItemSlot.WeaponType;
         var bullet = Instantiate(weapon.BulletPrefab, this.transform.position, this.transform.rotation);
         bullet.GetComponent<IShootable>()
-            .ShootBullet(this.ignoreColliders, (Vector3) direction,
+            .ShootBullet(this.ignoreColliders, direction,
                          weapon.BulletSpeed, damage,
                          weapon.BulletLifeTime, this.myCharacter);
 

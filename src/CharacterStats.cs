@@ -156,7 +156,7 @@ public class CharacterStats  {
     /// 0.25.
     /// </summary>
     public float RemainingHealthPercentage {
-        get { return (float) this.CurrentHealth / this.MaxHealth; }
+        get { return this.CurrentHealth / this.MaxHealth; }
     }
 
     public IDamageDealer LastDamageDealer { get; set; }

@@ -55,10 +55,10 @@ public class CurrencyItemSpawner : MonoBehaviour {
     void setupPartsProgressionCurve() {
         partsPercentageCurve = new AnimationCurve();
         // Keys are added in wave order, so Last() below is the key for the highest wave.
-        var sortedProgress = partsProgressionInfo.OrderBy((p) => (int)p.wave);
+        var sortedProgress = partsProgressionInfo.OrderBy((p) => p.wave);
         foreach (var progression in sortedProgress) {
             Keyframe keyframe = new Keyframe(
-                                    time: (float)progression.wave,
+                                    time: progression.wave,
                                     value: progression.percentage
                                 );
             partsPercentageCurve.AddKey(keyframe);
@@ -69,10 +69,10 @@ public class CurrencyItemSpawner : MonoBehaviour {
 
     void setupSlotProgressionCurve() {
         availableSlotProgressionCurve = new AnimationCurve();
-        var sortedProgress = numSlotProgressionInfo.OrderBy((p) => (int)p.wave);
+        var sortedProgress = numSlotProgressionInfo.OrderBy((p) => p.wave);
         foreach (var progression in sortedProgress) {
             Keyframe keyframe = new Keyframe(
-                                    time: (float)progression.wave,
+                                    time: progression.wave,
                                     value: progression.percentage
                                 );
             availableSlotProgressionCurve.AddKey(keyframe);
@@ -82,7 +82,7 @@ public class CurrencyItemSpawner : MonoBehaviour {
     }
 
     void SpawnWaveBasedCurrencyItems(int wave) {
-        float probabilityForSpawning = availableSlotProgressionCurve.Evaluate((float)wave);
+        float probabilityForSpawning = availableSlotProgressionCurve.Evaluate(wave);
         var possibleSpawnsCount = PossibleSpawnPoints.Length;
 
         // Scrap gets at most 1 - maxPercentageOfParts of the points; e.g. 0.5 × 40 points × 0.8 =
@@ -90,7 +90,7 @@ public class CurrencyItemSpawner : MonoBehaviour {
         var numberOfScrapToSpawn = (int)(probabilityForSpawning * possibleSpawnsCount * (1.0f - maxPercentageOfParts));
         SpawnScrapItems(numberOfScrapToSpawn);
 
-        float probabilityForParts = partsPercentageCurve.Evaluate((float)wave);
+        float probabilityForParts = partsPercentageCurve.Evaluate(wave);
         // Parts get the remaining share; e.g. 0.5 × 40 × 0.2 = 4 parts. The cast to int rounds
         // down.
         var numberOfPartsToSpawn = (int)(probabilityForParts * possibleSpawnsCount * maxPercentageOfParts);

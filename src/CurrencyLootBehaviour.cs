@@ -53,7 +53,7 @@ public class CurrencyLootBehaviour : AbstractTargetHandler<AbstractCurrencyLoot>
                                     .Count(c => c.Length > 0);
         if (enemiesNearScrap == 0) return 1f;
         // With e.g. 4 enemies nearby, the factor drops to 0.25.
-        return 1f / (float)enemiesNearScrap;
+        return 1f / enemiesNearScrap;
     }
 
     protected override void doOnEnable() {

@@ -19,7 +19,7 @@ public class Explodable : MonoBehaviour {
 
         Instantiate(this.explosion, transform.position, transform.rotation);
 
-        var hitObjects = Physics2D.OverlapCircleAll(this.transform.position, this.explosionRadius, (int)layermask);
+        var hitObjects = Physics2D.OverlapCircleAll(this.transform.position, this.explosionRadius, layermask);
         var damageableObjects = hitObjects.Select(c => c.GetComponent<IDamagable>()).Where(t => t != null).ToArray();
 
         foreach (var obj in damageableObjects)

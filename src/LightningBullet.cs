@@ -39,7 +39,6 @@ public class LightningBullet : AbstractBullet, IShootable {
                         .Where(c => !this.shooterCollider.Contains(c))
                         .Select(c => c.GetComponent<IEnemy>())
                         .Where(c => c != null && c != damageableTarget)
-                        .Select(c => c)
                         .ToArray();
 
         if (hitEnemies.Length > 0) {

@@ -16,7 +16,7 @@ public class PageSystem : MonoBehaviour {
     /// <summary>
     /// Rounds up so a partial last page counts; 7 items at 3 per page give 3 pages.
     /// </summary>
-    private int numOfPages { get { return Mathf.CeilToInt((float)contentItems.Length / (float)MaxItemsPerPage); } }
+    private int numOfPages { get { return Mathf.CeilToInt((float)contentItems.Length / MaxItemsPerPage); } }
 
     public int MaxItemsPerPage { get { return maxItemsPerPage; } set { maxItemsPerPage = value; } }
 

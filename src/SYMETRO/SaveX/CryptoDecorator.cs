@@ -110,7 +110,7 @@ namespace SYMETRO.SaveX
                     // Each char is shifted then XORed with a value taken from the hashed key; the
                     // result is truncated to 16 bits, and GetString reverses it by XORing and then
                     // subtracting.
-                    c = (char) ((((int) item + plusOperand) ^ xorOperand));
+                    c = (char) ((item + plusOperand) ^ xorOperand);
                     xorResult += c;
                 }
 
@@ -199,7 +199,7 @@ namespace SYMETRO.SaveX
 
                 foreach (char item in encrypted_text)
                 {
-                    c = (char) (((((int) xorOperand ^ item)) - plusOperand));
+                    c = (char) ((xorOperand ^ item) - plusOperand);
                     str += c;
                 }
             }
