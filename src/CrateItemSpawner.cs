@@ -48,8 +48,7 @@ public class CrateItemSpawner : MonoBehaviour {
     void spawnCrates(int wave) {
         var availableCrateTypes = crateProgression.AvailableCrateTypes(wave);
         // Unlike crowbars, the crate chance does not grow with the wave number.
-        var prob = crateBaseProbability;
-        if (Random.value < prob) 
+        if (Random.value < crateBaseProbability) 
         createItems(1, (c) => {
             // Picks a random crate type unlocked for this wave; this assumes at least one type is
             // available.

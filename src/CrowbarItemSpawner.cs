@@ -18,7 +18,7 @@ public class CrowbarItemSpawner : MonoBehaviour {
             if (CurrencyItemSpawns.Length == 0)
                 break;
             var spawnPointForLoot = CurrencyItemSpawns[Random.Range(0, CurrencyItemSpawns.Length)];
-            var scrapItemInstance = Instantiate(currencyLootPrefab, spawnPointForLoot);
+            Instantiate(currencyLootPrefab, spawnPointForLoot);
         }
     }
 

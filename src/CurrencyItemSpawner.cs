@@ -40,7 +40,7 @@ public class CurrencyItemSpawner : MonoBehaviour {
             if (scrapItemSpawns.Length == 0)
                 break;
             var spawnPointForScrapItem = scrapItemSpawns[UnityEngine.Random.Range(0, scrapItemSpawns.Length)];
-            var scrapItemInstance = Instantiate(scrapItemPrefab, spawnPointForScrapItem);
+            Instantiate(scrapItemPrefab, spawnPointForScrapItem);
         }
     }
 

@@ -16,7 +16,7 @@ public class CurrencyLootBehaviour : AbstractTargetHandler<AbstractCurrencyLoot>
         if (target == null) return;
 
         // The pathfinding position is cached and only worked out again when the target changes.
-        var targetPosition = lastTargetPosition;;
+        var targetPosition = lastTargetPosition;
         if (target != lastTarget) {
             targetPosition = PathfindingHelper.ClosestPosition(target.Position);
             lastTargetPosition = targetPosition;    

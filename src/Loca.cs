@@ -8,6 +8,6 @@ public static class Loca {
 
     public static bool exists(string key) {
         string val = I2.Loc.LocalizationManager.GetTermTranslation(key);
-        return (string.IsNullOrEmpty(val)) ? false : true;
+        return !string.IsNullOrEmpty(val);
     }
 }

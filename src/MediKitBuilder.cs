@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public sealed class MediKitBuilder {
     public static UtilityInstance BuildMediItem(UtilityItem type) {
-        var mediKitItem = new UtilityInstance(type);
-        return mediKitItem;
+        return new UtilityInstance(type);
     }
 }

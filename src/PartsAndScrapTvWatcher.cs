@@ -57,7 +57,7 @@ public class PartsAndScrapTvWatcher : MonoBehaviour
             });
         }
 
-        var rewards = rewardBundle.Select(d => new ZENRIVAN.Games.RA.Game.RewardSystem.Reward(d)).ToArray();
+        var rewards = rewardBundle.Select(d => new Reward(d)).ToArray();
         var bundle = new RewardBundle(rewards);
 
         // Analytics item fields are set right before redeeming so the reward type's resource

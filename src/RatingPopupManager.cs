@@ -18,7 +18,7 @@ public class RatingPopupManager : MonoBehaviour
 
     void Start()
     {
-        if (PlayerPrefs.HasKey(("hasShownPopupp")))
+        if (PlayerPrefs.HasKey("hasShownPopupp"))
         {
             hasShownPopup = PlayerPrefs.GetInt("hasShownPopupp");
         }

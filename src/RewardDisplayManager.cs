@@ -207,18 +207,16 @@ public class RewardDisplayManager : GameObjectSingleton<RewardDisplayManager>
     {
         Reward[] rewards = bundle.ContainedRewards;
         // gameObjectImage is never set here, so bundle rewards always show their sprite icon.
-        List<DisplayReward> display_rewards = rewards.Select(reward =>
+        return rewards.Select(reward =>
         {
             var reward_type = reward.Definition.RewardType;
-            var result = new DisplayReward()
+            return new DisplayReward()
             {
                 nameSingular = reward_type.GetRewardName(),
                 namePlural = reward_type.GetRewardNamePlural(),
                 image = reward_type.GetRewardIcon(reward.OutcomeArguments),
                 amount = reward.Definition.Arguments.Amount,
             };
-            return result;
         }).ToList();
-        return display_rewards;
     }
 }

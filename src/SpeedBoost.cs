@@ -9,8 +9,6 @@ public class SpeedBoost : MonoBehaviour
     private CharacterBehaviour character;
     [SerializeField] private int speedIncrease;
 
-    public SpeedBoost() { }
-
     void Start() {
         character = GetComponentInParent<CharacterBehaviour>();
         activateSpeedBoost();

@@ -42,7 +42,7 @@ public sealed class SurvivorSpawner : MonoBehaviour
 		{
 			// Characters that already have a behaviour in the scene are reused instead of spawned
 			// twice.
-			if ((existingCharacterBehaviours.Any(c => c.Character == character)))
+			if (existingCharacterBehaviours.Any(c => c.Character == character))
 			{
 				continue;
 			}

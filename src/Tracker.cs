@@ -68,16 +68,14 @@ public class Tracker : MonoBehaviour
         GameObject go = Instantiate(pointerPrefab);
         go.transform.SetParent(pointerContainer);
         Button btn = go.GetComponent<Button>();
-        Transform mytarget = target;
         btn.onClick.AddListener(
-            () => zoomToTarget(mytarget)
+            () => zoomToTarget(target)
         );
 
         TrackArrowState state = go.GetComponent<TrackArrowState>();
         state.Setup(target.GetComponent<CharacterBehaviour>().Character);
 
-        var obj = new TrackingObject(target, go.transform);
-        trackingObjects.Add(obj);
+        trackingObjects.Add(new TrackingObject(target, go.transform));
     }
 
     private void zoomToTarget(Transform mytarget)

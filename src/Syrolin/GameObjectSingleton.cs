@@ -47,7 +47,7 @@ namespace Syrolin
         {
             instance.transform.parent = null; //  move to root as we don't want to create an singleton as child of a DontDestroyOnLoad gameobject       
 
-            if (((instance as GameObjectSingleton<T>)).dontDestroyOnLoad)
+            if ((instance as GameObjectSingleton<T>).dontDestroyOnLoad)
             {
                 DontDestroyOnLoad(instance.gameObject);
             }

@@ -19,7 +19,7 @@ namespace ZENRIVAN.Games.RA.Game.CrateSystem {
         public int Level { get; private set; }
 
         public RewardBundle DrawBundle(string additionalPayload) {
-            var rewards = new System.Collections.Generic.List<ZENRIVAN.Games.RA.Game.RewardSystem.Reward>();
+            var rewards = new System.Collections.Generic.List<Reward>();
             // Every 10th level adds one crowbar on top of the other reward.
             if (Level % 10 == 0) {
                 var reward = new RewardDefinition {
@@ -28,14 +28,14 @@ namespace ZENRIVAN.Games.RA.Game.CrateSystem {
                         Amount = 1
                     }
                 };
-                rewards.Add(new ZENRIVAN.Games.RA.Game.RewardSystem.Reward(reward));
+                rewards.Add(new Reward(reward));
             }
 
             // Every 5th level gives a crate instead of parts. Other levels give parts scaled by
             // level: level 7 gives ceil(10.5) = 11.
             if (Level % 5 == 0) {
                 var reward = buildCrateReward();
-                rewards.Add(new ZENRIVAN.Games.RA.Game.RewardSystem.Reward(reward));
+                rewards.Add(new Reward(reward));
             } else {
                 var reward = new RewardDefinition {
                     RewardType = partsRewardType,
@@ -43,7 +43,7 @@ namespace ZENRIVAN.Games.RA.Game.CrateSystem {
                         Amount = Mathf.CeilToInt(Level * 1.5f)
                     }
                 };
-                rewards.Add(new ZENRIVAN.Games.RA.Game.RewardSystem.Reward(reward));
+                rewards.Add(new Reward(reward));
             }
 
             return new RewardBundle(rewards.ToArray());
@@ -77,7 +77,7 @@ namespace ZENRIVAN.Games.RA.Game.CrateSystem {
             // The tier is Level / 5, so level 15 gives tier 3. One type is picked at random
             // because Range excludes the upper bound, and the array must not be empty.
             var availableCrateTypes = crateProgression.AvailableCrateTypes(Level / 5);
-            var cReward = new RewardDefinition {
+            return new RewardDefinition {
                 RewardType = crateRewardType,
                 Arguments = new RewardArguments {
                     Amount = 1,
@@ -85,7 +85,6 @@ namespace ZENRIVAN.Games.RA.Game.CrateSystem {
                         availableCrateTypes.Length)]
                 }
             };
-            return cReward;
         }
     }
 }
