@@ -44,7 +44,7 @@ public abstract class AbstractUsableToggleGenerator : MonoBehaviour
     {
     }
 
-    private void OnWaveStarted(int i1)
+    private void OnWaveStarted(int waveNumber)
     {
         // Activated briefly so the rebuild can run, then the previous active state is restored.
         var wasActive = gameObject.activeSelf;

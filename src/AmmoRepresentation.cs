@@ -18,7 +18,7 @@ public class AmmoRepresentation : MonoBehaviour {
         ammoImage.gameObject.SetActive(false);
     }
 
-    void listenToWeapon(WeaponInstance obj) {
+    void listenToWeapon(WeaponInstance equippedWeapon) {
         
         // The argument is unused; the weapon is read from the equipped slot instead.
         if (weapon != null) weapon.hasShot -= updateAmmo;

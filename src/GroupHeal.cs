@@ -30,8 +30,8 @@ public class GroupHeal : MonoBehaviour {
 
     private IEnumerator healRoutine() {
         for (float elapsed = 0; elapsed < duration; elapsed += interval) {
-            var healImp = charactersInArea();
-            foreach (var c in healImp)
+            var charactersToHeal = charactersInArea();
+            foreach (var c in charactersToHeal)
             {
                 // A 0.1 s tick adds a tenth of healPerSecond.
                 c.Character.Stats.CurrentHealth += healPerSecond * interval;

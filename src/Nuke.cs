@@ -31,8 +31,8 @@ public class Nuke : MonoBehaviour, IDamageDealer {
     private IEnumerator playWarningSound(){
         // Plays the warning four times, i from 0 to 3, each waiting out its clip length.
         for(int i = 0; i <= 3; i++){
-           var delay = GameObjectSingleton<SoundSpawner>.Instance.PlaySound(warningSound);
-           yield return new WaitForSeconds(delay.clip.length);
+           var warning = GameObjectSingleton<SoundSpawner>.Instance.PlaySound(warningSound);
+           yield return new WaitForSeconds(warning.clip.length);
         }
 
         StartCoroutine(delayExplosion());

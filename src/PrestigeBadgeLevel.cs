@@ -26,8 +26,8 @@ public class PrestigeBadgeLevel : MonoBehaviour, IBadgeLevel {
         adjustBadgeLevel(prestigeManager.CurrentPrestigeLevel);
     }
 
-    void adjustBadgeLevel(int obj) {
-        BadgeLvl = obj;
+    void adjustBadgeLevel(int level) {
+        BadgeLvl = level;
         if (BadgeLevelChanged != null) BadgeLevelChanged();
     }
 

@@ -78,13 +78,13 @@ public class SurvivorManager : MonoBehaviour, ICost
         }
     }
 
-    private void OnWaveStarted(int obj)
+    private void OnWaveStarted(int waveNumber)
     {
         // Allows one free survivor per wave.
         consumedFreeSurvivor = false;
     }
 
-    private void upgradeForLevel(int obj)
+    private void upgradeForLevel(int level)
     {
         survivorCapacity = MaxNumberOfSurvivors;
 
@@ -149,11 +149,11 @@ public class SurvivorManager : MonoBehaviour, ICost
             return survivorCost;
         }
 
-        var survivorCostFactor2 = survivorCost;
+        var halvedSurvivorCost = survivorCost;
         // From level 7 both costs halve with integer division, e.g. 15 parts becomes 7.
-        survivorCostFactor2.Scrap /= 2;
-        survivorCostFactor2.Parts /= 2;
-        return survivorCostFactor2;
+        halvedSurvivorCost.Scrap /= 2;
+        halvedSurvivorCost.Parts /= 2;
+        return halvedSurvivorCost;
     }
 
     private RAGameManager gameManager;

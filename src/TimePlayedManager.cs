@@ -14,7 +14,7 @@ public class TimePlayedManager : GameObjectSingleton<TimePlayedManager>
     /// Counted in one-second ticks by TrackGameTime, so 30 * 60 = 1800 ticks means 30 minutes of
     /// play.
     /// </summary>
-    private readonly int minutesOfPlaytimeNeeded = 30 * 60;
+    private readonly int secondsOfPlaytimeNeeded = 30 * 60;
     private readonly int gameplaySessionsNeeded = 3;
     public bool isCurrentSessionValid { get; set; }
 
@@ -22,7 +22,7 @@ public class TimePlayedManager : GameObjectSingleton<TimePlayedManager>
     {
         // The session check is strictly greater than 3, so this needs at least four validated
         // sessions as well as 1800 seconds.
-        get { return TotalTimePlayed >= minutesOfPlaytimeNeeded && ValidSessionsPlayed > gameplaySessionsNeeded; }
+        get { return TotalTimePlayed >= secondsOfPlaytimeNeeded && ValidSessionsPlayed > gameplaySessionsNeeded; }
     }
 
     public void Reset()

@@ -84,8 +84,8 @@ public sealed class UpgradePanel : MonoBehaviour
                                               // The stamp shows whether the upgrade succeeded,
                                               // then the panel redraws with the new level and
                                               // cost.
-                                              var argResult = u.TryUpgrade();
-                                              animator.SetTrigger(argResult ? "YesStamp" : "NoStamp");
+                                              var upgraded = u.TryUpgrade();
+                                              animator.SetTrigger(upgraded ? "YesStamp" : "NoStamp");
                                               // Calling ShowUpgradable again replaces this
                                               // listener, so only one is ever attached.
                                               ShowUpgradable(u);

@@ -24,8 +24,8 @@ public class UserBadgeLevel : MonoBehaviour, IBadgeLevel {
         adjustBadgeLevel(userLevel.Level);
     }
 
-    void adjustBadgeLevel(int obj) {
-        BadgeLvl = obj;
+    void adjustBadgeLevel(int level) {
+        BadgeLvl = level;
         if (BadgeLevelChanged != null) {
             BadgeLevelChanged();
         }

@@ -185,9 +185,9 @@ namespace SYMETRO.SaveX
             string c_key = cryptedKey(key);
             // A stored value that is not valid Base64 or ciphertext makes this throw instead of
             // returning the default.
-            string encrypted_text = Helper.DecryptString(input.GetString(c_key, defaultValue), encryptionPW(c_key));
+            string decrypted_text = Helper.DecryptString(input.GetString(c_key, defaultValue), encryptionPW(c_key));
 
-            string str = encrypted_text;
+            string str = decrypted_text;
 
             if (useXor)
             {
@@ -197,7 +197,7 @@ namespace SYMETRO.SaveX
                 str = string.Empty;
                 char c;
 
-                foreach (char item in encrypted_text)
+                foreach (char item in decrypted_text)
                 {
                     c = (char) ((xorOperand ^ item) - plusOperand);
                     str += c;
